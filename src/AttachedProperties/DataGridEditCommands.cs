@@ -1,0 +1,147 @@
+using System;
+using System.Data;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using GALMEZA.CommonModels.Interfaces;
+using GALMEZA.UI.Wpf.Models;
+
+namespace GALMEZA.UI.Wpf.AttachedProperties;
+public class DataGridEditCommands
+{
+    public static readonly DependencyProperty
+        CellEditCanceledCommandProperty = DependencyProperty.RegisterAttached(
+            "CellEditCanceledCommand", typeof(ICommand),
+            typeof(DataGridEditCommands), new PropertyMetadata(null));
+
+    public static readonly DependencyProperty
+        CellStartEditCommandProperty = DependencyProperty.RegisterAttached(
+            "CellStartEditCommand", typeof(ICommand),
+            typeof(DataGridEditCommands), new PropertyMetadata(null, OnStartEditCommandChanged));
+
+    public static readonly DependencyProperty
+        CellEndEditCommandProperty = DependencyProperty.RegisterAttached("CellEndEditCommand",
+            typeof(ICommand), typeof(DataGridEditCommands),
+            new PropertyMetadata(null, OnEndEditCommandChanged));
+
+    /// <summary>
+    /// Assumes the selected item is a DataRowView and a current column exists; otherwise the cast
+    /// or the null column throws. The column's DisplayIndex is used as the ItemArray index, which
+    /// is correct only while display order matches column order.
+    /// </summary>
+    private static IEditorItem? GetCurrentCell(DataGrid dataGrid)
+    {
+        if (dataGrid == null)
+        {
+            throw new ArgumentNullException(nameof(dataGrid));
+        }
+
+        // Selected row
+        var sr = (DataRowView)dataGrid.SelectedItem;
+        // Selected column
+        var sc = dataGrid.CurrentCell.Column.DisplayIndex;
+        // Current cell
+        var cu = sr.Row.ItemArray[sc];
+        // Returns null when the cell value is not an IEditorItem.
+        var result = cu as IEditorItem;
+        return result;
+    }
+
+
+    public static ICommand? GetCellEditCanceledCommand(DependencyObject obj)
+    {
+        return (ICommand)obj.GetValue(CellEditCanceledCommandProperty);
+    }
+
+    public static void SetCellEditCanceledCommand(DependencyObject obj, ICommand value)
+    {
+        obj.SetValue(CellEditCanceledCommandProperty, value);
+    }
+
+
+    public static ICommand? GetCellStartEditCommand(DependencyObject obj)
+    {
+        return (ICommand)obj.GetValue(CellStartEditCommandProperty);
+    }
+
+    public static void SetCellStartEditCommand(DependencyObject obj, ICommand value)
+    {
+        obj.SetValue(CellStartEditCommandProperty, value);
+    }
+
+    private static void OnStartEditCommandChanged(DependencyObject d,
+        DependencyPropertyChangedEventArgs e)
+    {
+        if (d is not DataGrid target)
+        {
+            return;
+        }
+
+        target.BeginningEdit -= Dgrid_BeginningEdit;
+        target.BeginningEdit += Dgrid_BeginningEdit;
+    }
+
+    private static void Dgrid_BeginningEdit(object? sender, DataGridBeginningEditEventArgs e)
+    {
+        if (sender is not DataGrid target)
+        {
+            return;
+        }
+
+        var cmd = GetCellStartEditCommand(target);
+        // The command receives the cell behind the selected row and current column, not the cell
+        // the event refers to.
+        cmd?.Execute(GetCurrentCell(target));
+    }
+
+
+    public static ICommand? GetCellEndEditCommand(DependencyObject obj)
+    {
+        return (ICommand)obj.GetValue(CellEndEditCommandProperty);
+    }
+
+    public static void SetCellEndEditCommand(DependencyObject obj, ICommand value)
+    {
+        obj.SetValue(CellEndEditCommandProperty, value);
+    }
+
+    private static void OnEndEditCommandChanged(DependencyObject d,
+        DependencyPropertyChangedEventArgs e)
+    {
+        if (d is not DataGrid target)
+        {
+            return;
+        }
+
+        // Remove-then-add keeps one handler when the command is reassigned.
+        target.CellEditEnding -= Dgrid_CellEditEnding;
+        target.CellEditEnding += Dgrid_CellEditEnding;
+    }
+
+    private static void Dgrid_CellEditEnding(object? sender, DataGridCellEditEndingEventArgs e)
+    {
+        if (sender is not DataGrid target)
+        {
+            return;
+        }
+
+        // Selected row
+        var sr = (DataRowView)e.Row.Item;
+        // Selected column
+        var sc = e.Column.DisplayIndex;
+        //Current cell
+        var cu = sr.Row.ItemArray[sc];
+        // A cancelled edit goes only to the cancel command; the end-edit command is not run. The
+        // cancel command has no change callback, so it fires only if a start or end command wired
+        // the grid.
+        if (e.EditAction == DataGridEditAction.Cancel)
+        {
+            var cmdCancel = GetCellEditCanceledCommand(target);
+            cmdCancel?.Execute(cu);
+            return;
+        }
+
+        var cmd = GetCellEndEditCommand(target);
+        cmd?.Execute(cu);
+    }
+}

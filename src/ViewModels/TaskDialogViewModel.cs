@@ -1,0 +1,54 @@
+using GALMEZA.UI.Wpf.Services;
+using GALMEZA.UI.Wpf.Services.Dialog;
+using GALMEZA.UI.Wpf.ViewModels.Base;
+using Prism.Commands;
+using Prism.Dialogs;
+using System.Threading;
+
+namespace GALMEZA.UI.Wpf.ViewModels;
+
+
+public class TaskDialogViewModel : DialogViewModelBase
+{
+    private ProgressReporter _reporter;
+    public ProgressReporter Reporter
+    {
+        get => _reporter;
+        set => SetProperty(ref _reporter, value);
+    }
+
+    public DelegateCommand CancelCommand { get; set; }
+
+    public TaskDialogViewModel() : base("Task", "")
+    {
+        CancelCommand = new DelegateCommand(CancelStuff);
+    }
+
+    private void CancelStuff()
+    {
+        // Cancels only when the reporter allows it and a token source was passed.
+        if (Reporter is not { CanCancel: true })
+            return;
+        token?.Cancel();
+    }
+
+    public override void OnDialogOpened(IDialogParameters parameters)
+    {
+        base.OnDialogOpened(parameters);
+        Reporter = parameters.GetValue<ProgressReporter>(DialogParameterStrings.ReporterParamName);
+        Reporter.OnCompleted += Reporter_OnCompleted;
+        token = parameters.GetValue<CancellationTokenSource>(DialogParameterStrings.CancelTokenSourceParamName);
+        // User closing is allowed only for a cancellable reporter.
+        CanClose = Reporter.CanCancel;
+    }
+
+    CancellationTokenSource token;
+
+    private void Reporter_OnCompleted()
+    {
+        CanClose = true;
+        // Unlike the progress dialog, Close runs on whichever thread raised OnCompleted, so it
+        // must be raised on the UI thread.
+        Close(new DialogResult());
+    }
+}
