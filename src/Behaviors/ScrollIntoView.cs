@@ -13,7 +13,7 @@ namespace GALMEZA.UI.Wpf.Behaviors
         {
             // Items is the ItemCollection, so this fires for changes through ItemsSource as well
             // as direct additions.
-            AssociatedObject.Items.CollectionChanged += OnListBox_CollectionChanged;
+            ((INotifyCollectionChanged)AssociatedObject.Items).CollectionChanged += OnListBox_CollectionChanged;
             // SelectionChanged is not unsubscribed in OnDetaching.
             AssociatedObject.SelectionChanged += SelectionChanged;
         }
@@ -29,7 +29,7 @@ namespace GALMEZA.UI.Wpf.Behaviors
 
         protected override void OnDetaching()
         {
-            AssociatedObject.Items.CollectionChanged -= OnListBox_CollectionChanged;
+            ((INotifyCollectionChanged)AssociatedObject.Items).CollectionChanged -= OnListBox_CollectionChanged;
         }
 
         void OnListBox_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)

@@ -1,3 +1,4 @@
+using GALMEZA.UI.Models;
 using GALMEZA.UI.Wpf.Interfaces;
 using GALMEZA.UI.Wpf.Services;
 using System;

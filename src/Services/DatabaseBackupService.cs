@@ -82,7 +82,7 @@ public class DatabaseBackupService : BindableBase, IBackupService {
 
         var dialogService = _dialogServiceWrapper;
 
-        var dialogParams = new DialogRaiseParameters(Properties.Resource.WorkingTitle, title, dialogResult: null, openDocumentView: true);
+        var dialogParams = new DialogRaiseParameters(Properties.Resource.WorkingTitle, title);
 
 
         var parameters = new ProgressTaskParameters();
@@ -94,9 +94,7 @@ public class DatabaseBackupService : BindableBase, IBackupService {
             progReporter,
             ApplyDBOperationAndEvents,
             cancellationTokenSource,
-            parameters,
-            hideProgressBar: false,
-            hideStop: true
+            parameters
         );
 
 
@@ -104,7 +102,7 @@ public class DatabaseBackupService : BindableBase, IBackupService {
             var passed = (bool)resultParameters["passed"];
             if (!passed) {
                 var ex = resultParameters["ex"] as Exception ?? new InvalidOperationException($"Could not apply Db operation '{option}'.");
-                _dialogServiceWrapper.ShowExceptionSimple(new DialogRaiseParameters("ERROR", "", dialogResult: null, openDocumentView: true), ex);
+                _dialogServiceWrapper.ShowExceptionSimple(new DialogRaiseParameters("ERROR", ""), ex);
             }
         }
         catch (Exception ex) {

@@ -1,4 +1,4 @@
-using Prism.Services.Dialogs;
+using Prism.Dialogs;
 using System;
 
 namespace GALMEZA.UI.Wpf.Services;

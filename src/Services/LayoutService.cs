@@ -75,11 +75,10 @@ public class LayoutService : ILayoutService
     {
         var viewName = viewType switch
         {
-            KnownViewTypes.ScriptEditor => Constants.ScriptDocument,
-            KnownViewTypes.ScriptDocument => Constants.ScriptDocument,
-            KnownViewTypes.DataTable => Constants.DataTableDocument,
-            KnownViewTypes.Method => Constants.MethodDocument,
-            KnownViewTypes.VsDocument => Constants.VisionScriptDocument,
+            KnownViewTypes.ScriptEditor => ViewKeywords.ScriptViewName,
+            KnownViewTypes.DataTable => ViewKeywords.DataTableViewName,
+            KnownViewTypes.Method => ViewKeywords.MethodViewName,
+            KnownViewTypes.VsDocument => ViewKeywords.VisionScriptViewName,
             _ => string.Empty
         };
         return viewName;
@@ -97,13 +96,12 @@ public class LayoutService : ILayoutService
         // there.
         var keyword = viewType switch
         {
-            KnownViewTypes.ScriptEditor => Constants.ScriptDocument,
-            KnownViewTypes.ScriptDocument => Constants.ScriptDocument,
-            KnownViewTypes.DataTable => Constants.DataTableDocument,
-            KnownViewTypes.Method => Constants.MethodDocument,
-            KnownViewTypes.VsDocument => Constants.VisionScriptDocument,
+            KnownViewTypes.ScriptEditor => ViewKeywords.ScriptViewName,
+            KnownViewTypes.DataTable => ViewKeywords.DataTableViewName,
+            KnownViewTypes.Method => ViewKeywords.MethodViewName,
+            KnownViewTypes.VsDocument => ViewKeywords.VisionScriptViewName,
 
-            KnownViewTypes.LightingControllerDocument => Constants.LightingControllerDocument,
+            KnownViewTypes.LightingControllerDocument => ViewKeywords.VisionLightingController,
             KnownViewTypes.LightingPatternDocument => "PatternDocument",
             KnownViewTypes.LightingSceneDocument => "SceneDocument",
             _ => viewName
@@ -132,11 +130,10 @@ public class LayoutService : ILayoutService
         // The lighting document types are not mapped here and resolve to viewName instead.
         var keyword = viewType switch
         {
-            KnownViewTypes.ScriptEditor => Constants.ScriptDocument,
-            KnownViewTypes.ScriptDocument => Constants.ScriptDocument,
-            KnownViewTypes.DataTable => Constants.DataTableDocument,
-            KnownViewTypes.Method => Constants.MethodDocument,
-            KnownViewTypes.VsDocument => Constants.VisionScriptDocument,
+            KnownViewTypes.ScriptEditor => ViewKeywords.ScriptViewName,
+            KnownViewTypes.DataTable => ViewKeywords.DataTableViewName,
+            KnownViewTypes.Method => ViewKeywords.MethodViewName,
+            KnownViewTypes.VsDocument => ViewKeywords.VisionScriptViewName,
             _ => viewName
         };
         await _viewNavigator.OpenByIdAsync(DefaultDockingRegionName, viewId, keyword, identity, title);

@@ -11,7 +11,6 @@ using Microsoft.Win32;
 
 using Serilog;
 using System;
-using GALMEZA.Settings.Interfaces;
 using GALMEZA.Settings.Manager;
 
 using GALMEZA.Settings.Models;

@@ -1,8 +1,7 @@
 using GALMEZA.Hardware.Models;
-using GALMEZA.UI.Wpf.Services.Dialog.Parameters;
 using GALMEZA.UI.Wpf.Services.Dialog;
 using GALMEZA.UI.Wpf.ViewModels.Base;
-using Prism.Services.Dialogs;
+using Prism.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -103,7 +103,7 @@ public class UserSettingsViewModel : SettingsModuleBase
             throw new ArgumentException("Object is not a valid user.", nameof(obj));
         // Opens the new-password dialog titled with the user's name; nothing changes unless the
         // dialog is accepted.
-        var res = _dialogServiceWrapper.Raise(SupportedDialogs.NewPassword, new DialogRaiseParameters($"Change password for \"{user.Name}\"", ""));
+        var res = _dialogServiceWrapper.Raise(SupportedDialogs.NewLoginInfo, new DialogRaiseParameters($"Change password for \"{user.Name}\"", ""));
         if (res.Accepted)
         {
             var newPassword = res.DialogResult.Parameters.GetValue<string>(DialogParameterStrings.NewPasswordParamName);

@@ -1,5 +1,4 @@
 using GALMEZA.UI.Docking.Model;
-using GALMEZA.UI.Wpf.ViewModels.Panes;
 using System.Windows;
 using System.Windows.Controls;
 

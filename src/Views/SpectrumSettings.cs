@@ -1,4 +1,3 @@
-using GALMEZA.UI.Wpf.ViewModels.Settings;
 using System.Windows.Controls;
 
 namespace GALMEZA.UI.Wpf.Views;

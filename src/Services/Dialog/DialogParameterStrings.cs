@@ -1,7 +1,7 @@
 namespace GALMEZA.UI.Wpf.Services.Dialog;
 
 /// <summary>
-/// Class to standardize the <see cref="Prism.Services.Dialogs.DialogParameters"/>
+/// Class to standardize the <see cref="Prism.Dialogs.DialogParameters"/>
 /// used in the application.
 /// </summary>
 public static class DialogParameterStrings

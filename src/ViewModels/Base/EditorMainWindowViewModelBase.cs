@@ -136,7 +136,7 @@ public class EditorMainWindowViewModelBase : BindableBase, ICloseWindows
 
     private async void SaveLayoutFile()
     {
-        var fileName = DialogServiceWrapper.RaiseSaveFileDialog(Resource.SaveLayoutFile, "layout");
+        var fileName = DialogServiceWrapper.RaiseSaveFileDialog(Resource.SaveLayoutFile, "layout", "docking");
 
         if (string.IsNullOrEmpty(fileName))
         {

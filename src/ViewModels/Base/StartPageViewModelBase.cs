@@ -1,13 +1,10 @@
 using GALMEZA.CommonModels.Interfaces;
-using GALMEZA.Databases.Interfaces;
 using GALMEZA.Extensions;
 using GALMEZA.Settings;
 using GALMEZA.Settings.Manager;
 using GALMEZA.UI.Docking.Model;
-using GALMEZA.UI.Wpf.Events;
 using GALMEZA.UI.Wpf.Extensions;
 using GALMEZA.UI.Wpf.Interfaces;
-using GALMEZA.UI.Wpf.Models.Errors;
 using GALMEZA.UI.Wpf.Properties;
 using GALMEZA.UI.Wpf.Services;
 using GALMEZA.UI.Wpf.Startup.Models;
@@ -92,7 +89,7 @@ namespace GALMEZA.UI.Wpf.ViewModels.Base
         /// </summary>
         public StartPageViewModelBase(ItemManagerHostService itemManagerHostService,
             DocumentHostService documentHostService, IItemCreationService itemCreationService,
-            IDatabaseBackupService databaseBackupService, DialogServiceWrapper dialogServiceWrapper,
+            IBackupService databaseBackupService, DialogServiceWrapper dialogServiceWrapper,
             StatusService statusService)
             : base(Resource.StartPageTitle, documentHostService)
         {
@@ -184,7 +181,7 @@ namespace GALMEZA.UI.Wpf.ViewModels.Base
         /// <summary>
         /// A service to allow database backups and restores
         /// </summary>
-        public IDatabaseBackupService DatabaseBackupService { get; }
+        public IBackupService DatabaseBackupService { get; }
 
         /// <summary>
         /// A service to manage documents and document hosts

@@ -1,0 +1,7 @@
+namespace GALMEZA.UI.Wpf.Interfaces
+{
+    public interface IDocumentOpenerService
+    {
+        void OpenDocument(IItemListManager manager, int docId);
+    }
+}

@@ -1,0 +1,9 @@
+namespace GALMEZA.UI.Wpf.Interfaces
+{
+    /// <summary>
+    /// Keeps the item list managers (ItemManagerHostService).
+    /// </summary>
+    public interface IItemManagerHostService
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GALMEZA.UI.Wpf.Services
+{
+    /// <summary>
+    /// Toolbar service held by the main window view model.
+    /// </summary>
+    public class ToolbarService
+    {
+    }
+}
