@@ -16,7 +16,7 @@ namespace GALMEZA.UI.Wpf
 
         public void RegisterTypes(IContainerRegistry containerRegistry)
         {
-           containerRegistry.Register<GeneralSettings>();
+           containerRegistry.RegisterForNavigation<GeneralSettings>();
         }
     }
 }

@@ -36,5 +36,9 @@ public class DataGridSelection
 
     private static void Dgrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
+        if (sender is not DataGrid dgrid || GetSelectedItemsList(dgrid) is not IList list) return;
+
+        list.Clear();
+        foreach (var item in dgrid.SelectedItems) list.Add(item);
     }
 }

@@ -41,6 +41,7 @@ public class PasswordBoxUnsafe
     {
         if (d is PasswordBox pb)
         {
+            pb.PasswordChanged -= Pb_PasswordChanged;
             pb.PasswordChanged += Pb_PasswordChanged;
         }
     }

@@ -99,20 +99,20 @@ namespace GALMEZA.UI.Wpf.ItemManager
             if (obj is not Tuple<string, object> tuple)
                 return false;
             var newName = tuple.Item1.Trim();
-            if (string.IsNullOrEmpty(newName))
-            {
-                SelectedItem.ShowMessage(Resource.HeaderError, Resource.RenameEmptyName);
-                return false;
-            }
             if (tuple.Item2 is not RenameableItem<TItem> renameable)
                 return false;
+            if (string.IsNullOrEmpty(newName))
+            {
+                renameable.ShowMessage(Resource.HeaderError, Resource.RenameEmptyName);
+                return false;
+            }
             //Check if item with duplicate name
             if (Searcher.CollectionBinder.Collection.Cast<RenameableItem<TItem>>().FirstOrDefault(x => x.Name.Equals(newName, StringComparison.Ordinal)) != null)
             {
                 // The duplicate check is ordinal and case-sensitive, and it includes the item
                 // being renamed. Renaming to the same name is rejected, while "Pump" and "pump"
                 // may coexist.
-                SelectedItem.ShowMessage(Resource.HeaderError, $"{Resource.RenameTheName} \"{newName}\" {Resource.RenameAlreadyUsed}");
+                renameable.ShowMessage(Resource.HeaderError, $"{Resource.RenameTheName} \"{newName}\" {Resource.RenameAlreadyUsed}");
                 return false;
             }
 
@@ -122,7 +122,7 @@ namespace GALMEZA.UI.Wpf.ItemManager
             // after the save completes.
             _documentHostService.Rename(LayoutService.GetViewKeyword(_docType), renameable.Context.Id,newName);
 
-            renameable.Context.Name = SelectedItem.Name = newName;
+            renameable.Context.Name = renameable.Name = newName;
 
             // The using declaration disposes this context after the save below.
             using var renamer = new TDatabase();

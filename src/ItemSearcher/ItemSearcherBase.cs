@@ -270,7 +270,8 @@ namespace GALMEZA.UI.Wpf.ItemSearcher
 
         public async Task ClearResults()
         {
-            // Resets the count and unflags every item, not only the previous hits.
+            // Resets the count and hit index and unflags every item, not only the previous hits.
+            _resultIndex = 0;
             SetSearchResults(0);
             await FlagItemsAsync(Items, false);
         }

@@ -18,6 +18,7 @@ namespace GALMEZA.UI.Wpf.Services
             containerRegistry.RegisterDialog<EnumerableSelectionDialog, EnumerableSelectionDialogViewModel>();
             containerRegistry.RegisterDialog<AlertDialog, AlertDialogViewModel>();
             containerRegistry.RegisterDialog<HorizontalLoginDialog, LoginDialogViewModel>();
+            containerRegistry.RegisterDialog<VerticalLoginDialog, LoginDialogViewModel>();
             containerRegistry.RegisterDialog<AskYesNoCancelDialog, AskYesNoCancelDialogViewModel>();
             containerRegistry.RegisterDialog<ProgressDialog, ProgressDialogViewModel>();
             containerRegistry.RegisterDialog<TaskDialog, TaskDialogViewModel>();

@@ -35,11 +35,10 @@ namespace GALMEZA.UI.Wpf.Services
         {
             _dialogService = dialogService;
             // Keys must match names registered with the container, since Prism looks dialogs up by
-            // string. None maps to the literal "None", so a dialog must be registered under that
-            // name for AlertUser and Raise(None) to open anything.
+            // string. None is the plain alert.
             _dialogNames = new Dictionary<SupportedDialogs, string>()
             {
-                { SupportedDialogs.None, SupportedDialogs.None.ToString() },
+                { SupportedDialogs.None, nameof(AlertDialog) },
                 { SupportedDialogs.Login, nameof(HorizontalLoginDialog) },
                 { SupportedDialogs.LoginVertical, nameof(VerticalLoginDialog) },
                 { SupportedDialogs.AskYesNoCancel, nameof(AskYesNoCancelDialog) },
@@ -144,9 +143,9 @@ namespace GALMEZA.UI.Wpf.Services
             var dialogParameters = new DialogParameters();
             dialogParameters.Add(DialogParameterStrings.TitleParamName, raiseParams.Title);
             dialogParameters.Add(DialogParameterStrings.MessageParamName, raiseParams.Message);
-            // Cast<T> hands the dialog a lazily evaluated sequence, so the source is enumerated
+            // Cast<object> hands the dialog a lazily evaluated sequence, so the source is enumerated
             // when the dialog reads it, not here.
-            dialogParameters.Add(DialogParameterStrings.ListParamName, items.Cast<T>());
+            dialogParameters.Add(DialogParameterStrings.ListParamName, items.Cast<object>());
             dialogParameters.Add(DialogParameterStrings.MultipleSelectionParamName, multipleSelection);
 
             return CreateDialog(dialogName, raiseParams, dialogParameters);

@@ -79,6 +79,9 @@ public class LayoutService : ILayoutService
             KnownViewTypes.DataTable => ViewKeywords.DataTableViewName,
             KnownViewTypes.Method => ViewKeywords.MethodViewName,
             KnownViewTypes.VsDocument => ViewKeywords.VisionScriptViewName,
+            KnownViewTypes.LightingControllerDocument => ViewKeywords.VisionLightingController,
+            KnownViewTypes.LightingPatternDocument => ViewKeywords.VisionLightingPattern,
+            KnownViewTypes.LightingSceneDocument => ViewKeywords.VisionLightingScene,
             _ => string.Empty
         };
         return viewName;
@@ -231,6 +234,7 @@ public class LayoutService : ILayoutService
         // view; cancelled elements are dropped from the layout.
         serializer.LayoutSerializationCallback += UpdateLayoutCallback;
         serializer.Deserialize(strReader);
+        _ignoreDocuments = false;
     }
 
     public void ResetLayout()
@@ -380,8 +384,7 @@ public class LayoutService : ILayoutService
         if (args.Content != null) // Already part of the main view
             return;
 
-        // Only the first callback after IgnoreDocumentsAtStartup can drop a document, because the
-        // flag is cleared at the end of every pass that reaches it.
+        // IgnoreDocumentsAtStartup drops the documents of the next layout loaded.
         if (args.Model is LayoutDocument && _ignoreDocuments)
         {
             Log.Warning("Ignoring document: {ContentId}", args.Model.ContentId);
@@ -427,7 +430,6 @@ public class LayoutService : ILayoutService
         
         // Elements with no matching view are cancelled so that empty panes are not restored.
         args.Cancel = args.Content == null;
-        _ignoreDocuments = false;
     }
 
     public void IgnoreDocumentsAtStartup()

@@ -197,6 +197,8 @@ namespace GALMEZA.UI.Wpf.Services
                 KnownViewTypes.MethodViewModel => "MethodDocument",
                 KnownViewTypes.VisionScriptViewModel => "VisionScriptDocument",
                 KnownViewTypes.SceneViewModel => "SceneDocument",
+                KnownViewTypes.LightingControllerDocument => ViewKeywords.VisionLightingController,
+                KnownViewTypes.LightingPatternDocument => ViewKeywords.VisionLightingPattern,
                 _ => throw new InvalidOperationException("Unknown view type. Add in ViewNavigator.CloseKnownById")
             };
             CloseViewById(iId, ireg, viewName);

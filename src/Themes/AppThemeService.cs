@@ -260,7 +260,10 @@ public class ThemeService
         // The name comparison is culture-sensitive, unlike the ordinal comparisons used elsewhere.
         if (!ThemeUtilities.AreEqualColors(AccentColor, LastColorSaved) || 
             string.Compare(LastThemeSaved, MLibManager?.ThemeName) != 0)
-            SetTheme(LastThemeSaved);
+        {
+            AccentColor = LastColorSaved;
+            SetTheme(LastThemeSaved, false);
+        }
     }
 
     public void SaveTheme()

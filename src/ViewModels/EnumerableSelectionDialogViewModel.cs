@@ -48,6 +48,12 @@ public class EnumerableSelectionDialogViewModel : DialogViewModelBase
 
     public DelegateCommand SearchCommand { get; set; }
 
+    public EnumerableSelectionDialogViewModel()
+    {
+        ObjColBinder = new CollectionBinder<object>();
+        SearchCommand = new DelegateCommand(ObjColBinder.RefreshItems);
+    }
+
     public override void CloseDelegate(string param)
     {
         // param must be the exact, case-sensitive name of a ButtonResult member, such as "OK".
@@ -56,7 +62,7 @@ public class EnumerableSelectionDialogViewModel : DialogViewModelBase
         // Only the binder's single SelectedItem is returned, under the object parameter name,
         // whatever button was pressed.
         dialogResult.Parameters.Add(DialogParameterStrings.ObjectParamName, ObjColBinder.SelectedItem);
-        base.Close(dialogResult);
+        Close(dialogResult);
     }
 
     public override void OnDialogOpened(IDialogParameters parameters)

@@ -36,4 +36,12 @@ public class GenericInputDialogViewModel : DialogViewModelBase
         // opens, input is not validated.
         Rule = parameters.GetValue<InputValidationRule>(DialogParameterStrings.ValidationRuleParamName);
     }
+
+    public override void CloseDelegate(string param)
+    {
+        DialogResult dialogResult = new(Enum.Parse<ButtonResult>(param));
+        // The typed text goes back under the object parameter name, where GetPassedObject reads it.
+        dialogResult.Parameters.Add(DialogParameterStrings.ObjectParamName, Input);
+        Close(dialogResult);
+    }
 }

@@ -36,7 +36,7 @@ public class GenericOptionDialogViewModel : DialogViewModelBase
         Items = new ObservableCollection<ObjectWrapperModel>(parameters.GetValue<IEnumerable<ObjectWrapperModel>>(DialogParameterStrings.ListParamName));
         // The preselection is matched by Context rather than by wrapper instance, so a fresh
         // wrapper still finds its item. With no match, SelectedItem stays null.
-        SelectedItem = Items.FirstOrDefault(x => x.Context == parameters.GetValue<ObjectWrapperModel>(DialogParameterStrings.SelectedItemParamName).Context);
+        SelectedItem = Items.FirstOrDefault(x => Equals(x.Context, parameters.GetValue<ObjectWrapperModel>(DialogParameterStrings.SelectedItemParamName).Context));
     }
 
     public override void CloseDelegate(string param)
@@ -44,6 +44,6 @@ public class GenericOptionDialogViewModel : DialogViewModelBase
         DialogResult dialogResult = new(Enum.Parse<ButtonResult>(param));
         // The selection is handed back for every button, Cancel included.
         dialogResult.Parameters.Add(DialogParameterStrings.SelectedItemParamName, SelectedItem);
-        base.Close(dialogResult);
+        Close(dialogResult);
     }
 }

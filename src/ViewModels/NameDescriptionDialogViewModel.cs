@@ -59,6 +59,6 @@ public class NameDescriptionDialogViewModel : DialogViewModelBase
         // Only Name and the options go back. The returned list is new but holds the same option
         // objects, so edits to them reach the caller's items.
         dialogResult.Parameters.Add(DialogParameterStrings.NameDescriptionOptions, new NameDescriptionOptions(Name, Options?.ToList()));
-        base.Close(dialogResult);
+        Close(dialogResult);
     }
 }

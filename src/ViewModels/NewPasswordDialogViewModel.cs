@@ -72,6 +72,6 @@ public class NewPasswordDialogViewModel : DialogViewModelBase
         
         DialogResult dialogResult = new(buttonResult);
         dialogResult.Parameters.Add(DialogParameterStrings.NewPasswordParamName, NewPassword1);
-        base.Close(dialogResult);
+        Close(dialogResult);
     }
 }

@@ -6,6 +6,7 @@ using GALMEZA.MVVM;
 using GALMEZA.Settings.Manager;
 using GALMEZA.Settings.Models;
 using GALMEZA.UI.Wpf.Models;
+using GALMEZA.UI.Wpf.Services;
 using GALMEZA.UI.Wpf.ViewModels.Base;
 using GALMEZA.UI.Wpf.Properties;
 using Prism.Commands;
@@ -81,8 +82,6 @@ public class PrinterSettingsViewModel : SettingsModuleBase
 
     private void PrintTestPage()
     {
-
-
-
+        new PrinterService().Print($"Test page: {PrinterSettings.Font}, {PrinterSettings.FontSize} pt");
     }
 }

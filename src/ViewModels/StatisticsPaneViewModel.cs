@@ -28,26 +28,30 @@ public class StatisticsPaneViewModel:PaneViewModelBase
 		ResetStatsCommand = new DelegateCommand(ResetStats);
 		AddPassedResultCommand = new DelegateCommand(AddPassedResult);
 		AddFailedResultCommand = new DelegateCommand(AddFailedResult);
-        // Starts with fixed sample values. The three commands only log and leave these values
-        // unchanged.
-        StatsTest= new ObservableCollection<StatValue>([new StatValue(StatisticTypeEnum.Passed, 666), new StatValue(StatisticTypeEnum.Failed, 333), new StatValue(StatisticTypeEnum.Efficiency, 50)]);
+        ResetStats();
     }
 
+    private int _passed, _failed;
 
 	private void CreateGraphData()
     {
+        var total = _passed + _failed;
+        StatsTest = new ObservableCollection<StatValue>([new StatValue(StatisticTypeEnum.Passed, _passed), new StatValue(StatisticTypeEnum.Failed, _failed), new StatValue(StatisticTypeEnum.Total, total), new StatValue(StatisticTypeEnum.Efficiency, total == 0 ? 0 : 100.0 * _passed / total)]);
         Log.Debug("created graph data");
     }
     private void AddFailedResult()
     {
+        _failed++;
         CreateGraphData();
     }
     private void AddPassedResult()
     {
+        _passed++;
         CreateGraphData();
     }
     private void ResetStats()
     {
+        _passed = _failed = 0;
         CreateGraphData();
     }
 }

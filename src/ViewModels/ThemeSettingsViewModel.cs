@@ -1,4 +1,5 @@
 using GALMEZA.Settings.Models;
+using GALMEZA.UI.Wpf.Extensions;
 using GALMEZA.UI.Wpf.Themes;
 using GALMEZA.UI.Wpf.ViewModels.Base;
 using GALMEZA.UI.Wpf.Properties;
@@ -121,6 +122,12 @@ public class ThemeSettingsViewModel : SettingsModuleBase
     /// flat colours, 39 in all.
     /// </summary>
     public List<Color> SuggestedColors { get; set; }
+
+    public Color SelectedAccentColor
+    {
+        get => ThemeSettings.AccentColor.ToMediaColor();
+        set => ThemeSettings.AccentColor = value.ToDrawingColor();
+    }
 
     public ThemeSettingsViewModel(ThemeService themeService) : base(Resource.AppearanceSettingTitle)
     {

@@ -45,6 +45,8 @@ public class UserSettingsViewModel : SettingsModuleBase
         set => SetProperty(ref _minLevels, value);
     }
 
+    public IUser SelectedUser { get; set; }
+
     #endregion
 
     #region Commands
@@ -86,12 +88,13 @@ public class UserSettingsViewModel : SettingsModuleBase
 
     private void AddUser()
     {
-        
+        var id = Users.OfType<ImpostorAmongUs>().Select(u => u.Id).DefaultIfEmpty(-1).Max() + 1;
+        Users.Add(new ImpostorAmongUs { Id = id, Name = $"User {id}", AccessLevel = WorkerUserLevel.Operator });
     }
 
     private void DeleteUser()
     {
-
+        Users.Remove(SelectedUser);
     }
 
     /// <summary>

@@ -1,10 +1,25 @@
 // Stand-in for AvalonDock's layout model (AvalonDock.Layout): the documents and anchorables a DockingManager holds
+using System.ComponentModel;
+
 namespace AvalonDock.Layout
 {
-    public abstract class LayoutContent
+    /// <summary>
+    /// Raises PropertyChanged for Title, so a tab header follows it.
+    /// </summary>
+    public abstract class LayoutContent : INotifyPropertyChanged
     {
+        private string _title;
+        public event PropertyChangedEventHandler PropertyChanged;
         public string ContentId { get; set; }
-        public string Title { get; set; }
+        public string Title
+        {
+            get => _title;
+            set
+            {
+                _title = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Title)));
+            }
+        }
         public object Content { get; set; }
     }
 

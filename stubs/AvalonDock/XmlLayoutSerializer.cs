@@ -63,8 +63,9 @@ namespace AvalonDock.Serializer.Xml
                 kept.Add(model);
             }
 
+            // Open content that no kept element shows stays, as a bound source's items do.
             _manager.Layout.Clear();
-            foreach (var content in kept)
+            foreach (var content in kept.Concat(open.Where(o => kept.All(k => k.Content != o.Content))))
                 _manager.Layout.Add(content);
         }
     }

@@ -19,6 +19,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Data;
+using System.Windows.Input;
 using GALMEZA.UI.Wpf.Interfaces.Services;
 
 namespace GALMEZA.UI.Wpf.ViewModels.Base
@@ -28,7 +29,7 @@ namespace GALMEZA.UI.Wpf.ViewModels.Base
     /// to open, an implementation of <see cref="IItemListManager"/> will open that item.
     /// </summary>
     /// <typeparam name="TContext">The EF Core Context that will be used</typeparam>
-    public abstract class StartPageViewModelBase<TContext> : DocumentViewModelBase
+    public abstract class StartPageViewModelBase<TContext> : DocumentViewModelBase, IStartupService
         where TContext : class, IDbContextBase, IDisposable, new()
     {
         /// <summary>
@@ -114,7 +115,10 @@ namespace GALMEZA.UI.Wpf.ViewModels.Base
 
             // The initial checkbox state comes from the persisted setting.
             ShowWelcomeOnStartup = SettingsManager.Instance.GetShowWelcomePageOnStartup();
+        }
 
+        public void LoadRecentItems()
+        {
             try
             {
                 if (!System.IO.File.Exists(AppdataFilepath))
@@ -151,7 +155,7 @@ namespace GALMEZA.UI.Wpf.ViewModels.Base
             }
             catch (Exception e)
             {
-                // Any failure here is only logged; the page still constructs.
+                // Any failure here is only logged.
                 Serilog.Log.Error(e, "Unable to load recent items.");
             }
         }
@@ -225,6 +229,14 @@ namespace GALMEZA.UI.Wpf.ViewModels.Base
             get { return _showWelcomeOnStartup; }
             set { SetProperty(ref _showWelcomeOnStartup, value); }
         }
+
+        public bool IsInitialized => RecentItems != null;
+        IEnumerable<RecentItem> IStartupService.RecentItems => RecentItems;
+        ICommand IStartupService.OpenItemCommand => OpenItemCommand;
+        ICommand IStartupService.ClearItemsCommand => ClearItemsCommand;
+        ICommand IStartupService.PinItemCommand => PinItemCommand;
+        ICommand IStartupService.RemoveItemCommand => RemoveItemCommand;
+        ICommand IStartupService.ShowWelcomeFlagChangedCommand => ShowWelcomeFlagChangedCommand;
 
         #endregion Properties
 
@@ -414,6 +426,8 @@ namespace GALMEZA.UI.Wpf.ViewModels.Base
         {
             return Task.CompletedTask;
         }
+
+        public void SaveRecentItems() => Closed();
 
         /// <inheritdoc/>
         public override void Closed()

@@ -25,12 +25,12 @@ namespace Prism.Dialogs
         /// <summary>
         /// Shows the dialog and returns at once.
         /// </summary>
-        public void Show(string name, IDialogParameters parameters, Action<IDialogResult> callback) => ShowDialogInternal(name, parameters, callback, false);
+        public virtual void Show(string name, IDialogParameters parameters, Action<IDialogResult> callback) => ShowDialogInternal(name, parameters, callback, false);
 
         /// <summary>
         /// Shows the dialog modally; returns after it closed and the callback ran.
         /// </summary>
-        public void ShowDialog(string name, IDialogParameters parameters, Action<IDialogResult> callback) => ShowDialogInternal(name, parameters, callback, true);
+        public virtual void ShowDialog(string name, IDialogParameters parameters, Action<IDialogResult> callback) => ShowDialogInternal(name, parameters, callback, true);
 
         private void ShowDialogInternal(string name, IDialogParameters parameters, Action<IDialogResult> callback, bool isModal)
         {
