@@ -22,6 +22,7 @@ public class WindowCloser
         if (d is not Window wnd) return;
 
         wnd.Loaded += Window_Loaded;
+        wnd.Closing += Window_Closing;
     }
 
     private static void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)

@@ -1,4 +1,4 @@
-// Stand-in for gong-wpf-dragdrop (GongSolutions.Wpf.DragDrop): drop info, drop target and the default handler that moves or copies the dropped items into the target list.
+// Stand-in for gong-wpf-dragdrop (GongSolutions.Wpf.DragDrop): drop info and the default handler that moves or copies the dropped items into the target list.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,13 +22,7 @@ namespace GongSolutions.Wpf.DragDrop
         DragDropEffects Effects { get; set; }
     }
 
-    public interface IDropTarget
-    {
-        void DragOver(IDropInfo dropInfo);
-        void Drop(IDropInfo dropInfo);
-    }
-
-    public class DefaultDropHandler : IDropTarget
+    public class DefaultDropHandler
     {
         /// <summary>
         /// Accepts the drop when the target is a writable list: a copy while Ctrl is held, else a move.

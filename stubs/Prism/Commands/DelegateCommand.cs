@@ -5,59 +5,37 @@ namespace Prism.Commands
 {
     public abstract class DelegateCommandBase : ICommand
     {
-        public event EventHandler CanExecuteChanged;
-
-        public void RaiseCanExecuteChanged()
-        {
-            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
-        }
+        /// <summary>
+        /// Always executable: no caller gives a condition.
+        /// </summary>
+        public event EventHandler CanExecuteChanged { add { } remove { } }
 
         void ICommand.Execute(object parameter) => Execute(parameter);
 
-        bool ICommand.CanExecute(object parameter) => CanExecute(parameter);
+        bool ICommand.CanExecute(object parameter) => true;
 
         protected abstract void Execute(object parameter);
-
-        protected abstract bool CanExecute(object parameter);
     }
 
     public class DelegateCommand : DelegateCommandBase
     {
         private readonly Action _execute;
-        private readonly Func<bool> _canExecute;
 
-        public DelegateCommand(Action executeMethod, Func<bool> canExecuteMethod = null)
-        {
-            _execute = executeMethod;
-            _canExecute = canExecuteMethod ?? (() => true);
-        }
+        public DelegateCommand(Action executeMethod) => _execute = executeMethod;
 
         public void Execute() => _execute();
 
-        public bool CanExecute() => _canExecute();
-
         protected override void Execute(object parameter) => Execute();
-
-        protected override bool CanExecute(object parameter) => CanExecute();
     }
 
     public class DelegateCommand<T> : DelegateCommandBase
     {
         private readonly Action<T> _execute;
-        private readonly Func<T, bool> _canExecute;
 
-        public DelegateCommand(Action<T> executeMethod, Func<T, bool> canExecuteMethod = null)
-        {
-            _execute = executeMethod;
-            _canExecute = canExecuteMethod ?? (_ => true);
-        }
+        public DelegateCommand(Action<T> executeMethod) => _execute = executeMethod;
 
         public void Execute(T parameter) => _execute(parameter);
 
-        public bool CanExecute(T parameter) => _canExecute(parameter);
-
         protected override void Execute(object parameter) => Execute((T)parameter);
-
-        protected override bool CanExecute(object parameter) => CanExecute((T)parameter);
     }
 }

@@ -36,13 +36,7 @@ namespace Prism.Ioc
 
     public static class ContainerRegistryExtensions
     {
-        public static void Register<T>(this IContainerRegistry containerRegistry, string name = null) => containerRegistry.Register(typeof(T), typeof(T), name);
-
-        public static void Register<TFrom, TTo>(this IContainerRegistry containerRegistry, string name = null) where TTo : TFrom => containerRegistry.Register(typeof(TFrom), typeof(TTo), name);
-
         public static void RegisterSingleton<T>(this IContainerRegistry containerRegistry) => containerRegistry.RegisterSingleton(typeof(T), typeof(T));
-
-        public static void RegisterSingleton<TFrom, TTo>(this IContainerRegistry containerRegistry) where TTo : TFrom => containerRegistry.RegisterSingleton(typeof(TFrom), typeof(TTo));
 
         public static void RegisterInstance<T>(this IContainerRegistry containerRegistry, T instance) => containerRegistry.RegisterInstance(typeof(T), instance);
 

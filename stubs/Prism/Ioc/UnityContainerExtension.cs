@@ -1,6 +1,5 @@
 // Stand-in for Prism (Prism.Ioc): the container, handing on to Unity, with Prism's own services registered.
 using Prism.Dialogs;
-using Prism.Events;
 using Prism.Navigation.Regions;
 using Unity;
 
@@ -18,7 +17,6 @@ namespace Prism.Ioc
             ContainerLocator.Container = this;
             RegisterInstance(typeof(IContainerProvider), this);
             RegisterInstance(typeof(IContainerRegistry), this);
-            RegisterSingleton(typeof(IEventAggregator), typeof(EventAggregator));
             RegisterSingleton(typeof(IDialogService), typeof(DialogService));
             RegisterSingleton(typeof(IRegionManager), typeof(RegionManager));
             RegisterSingleton(typeof(IRegionBehaviorFactory), typeof(RegionBehaviorFactory));

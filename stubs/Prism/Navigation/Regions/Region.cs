@@ -23,8 +23,6 @@ namespace Prism.Navigation.Regions
         void RemoveAll();
 
         void Activate(object view);
-
-        void Deactivate(object view);
     }
 
     public class Region : IRegion

@@ -49,7 +49,6 @@ namespace Prism.Navigation.Regions
         public RegionAdapterMappings(IRegionBehaviorFactory regionBehaviorFactory)
         {
             RegisterMapping(typeof(ContentControl), new ContentControlRegionAdapter(regionBehaviorFactory));
-            RegisterMapping(typeof(ItemsControl), new ItemsControlRegionAdapter(regionBehaviorFactory));
             RegisterMapping(typeof(Selector), new SelectorRegionAdapter(regionBehaviorFactory));
         }
 
@@ -84,20 +83,6 @@ namespace Prism.Navigation.Regions
         }
 
         protected override IRegion CreateRegion() => new SingleActiveRegion();
-    }
-
-    /// <summary>
-    /// Lists every view; all are active.
-    /// </summary>
-    public class ItemsControlRegionAdapter : RegionAdapterBase<ItemsControl>
-    {
-        public ItemsControlRegionAdapter(IRegionBehaviorFactory regionBehaviorFactory) : base(regionBehaviorFactory)
-        {
-        }
-
-        protected override void Adapt(IRegion region, ItemsControl regionTarget) => regionTarget.ItemsSource = region.Views;
-
-        protected override IRegion CreateRegion() => new AllActiveRegion();
     }
 
     /// <summary>
