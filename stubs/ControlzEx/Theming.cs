@@ -23,20 +23,16 @@ namespace ControlzEx.Theming
         public static RuntimeThemeGenerator Current { get; } = new();
 
         /// <summary>
-        /// Builds a theme with the accent colour and brush and the background and foreground of the
-        /// "Dark" or "Light" base scheme.
+        /// Builds a theme of the base scheme ("Dark" or "Light") with the accent colour and brush.
         /// </summary>
         public Theme GenerateRuntimeTheme(string baseColorScheme, Color accentColor)
         {
-            var dark = baseColorScheme == "Dark";
             var name = $"{baseColorScheme}.Runtime_{accentColor}";
             return new Theme(name, new ResourceDictionary
             {
                 [ThemeManager.ThemeNameKey] = name,
                 ["ControlzEx.Colors.Accent"] = accentColor,
-                ["ControlzEx.Brushes.Accent"] = new SolidColorBrush(accentColor),
-                ["ControlzEx.Brushes.ThemeBackground"] = new SolidColorBrush(dark ? Color.FromRgb(37, 37, 37) : Colors.White),
-                ["ControlzEx.Brushes.ThemeForeground"] = new SolidColorBrush(dark ? Colors.White : Colors.Black)
+                ["ControlzEx.Brushes.Accent"] = new SolidColorBrush(accentColor)
             });
         }
     }

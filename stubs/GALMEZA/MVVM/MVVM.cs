@@ -1,25 +1,11 @@
 // Stand-in for the maker's MVVM library (GALMEZA.MVVM and .Services): the property-change base, a named object wrapper, the property service contract.
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
-
 namespace GALMEZA.MVVM
 {
-    public abstract class BindableBase : INotifyPropertyChanged
+    /// <summary>
+    /// The same property-change base as Prism's.
+    /// </summary>
+    public abstract class BindableBase : Prism.Mvvm.BindableBase
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
-        {
-            if (EqualityComparer<T>.Default.Equals(storage, value))
-                return false;
-            storage = value;
-            RaisePropertyChanged(propertyName);
-            return true;
-        }
-
-        protected void RaisePropertyChanged([CallerMemberName] string propertyName = null) =>
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
 
     /// <summary>
