@@ -3,8 +3,11 @@ using System.Windows;
 using AvalonDock;
 using GALMEZA.UI.Docking.Regions;
 using GALMEZA.UI.Docking.Views;
+using GALMEZA.UI.Wpf.Models;
+using GALMEZA.UI.Wpf.Properties;
 using GALMEZA.UI.Wpf.Services;
 using GALMEZA.UI.Wpf.Themes;
+using GALMEZA.UI.Wpf.Views;
 using Prism.Ioc;
 using Prism.Navigation.Regions;
 
@@ -12,7 +15,8 @@ namespace GALMEZA.UI.Wpf.Example
 {
     /// <summary>
     /// The host's part: startup, the container with the library's dialogs, services and module, the
-    /// docking region adapter, then the main window; cleanup on exit.
+    /// docking region adapter, the logger and statistics panes and their search provider, then the
+    /// main window; cleanup on exit.
     /// </summary>
     public partial class App : Application
     {
@@ -39,7 +43,14 @@ namespace GALMEZA.UI.Wpf.Example
             var module = new UISettingsModule();
             module.RegisterTypes(_container);
             module.OnInitialized(_container);
-            LayoutService.RegisterDefaultSettings(_container.Resolve<IRegionManager>());
+            var regionManager = _container.Resolve<IRegionManager>();
+            LayoutService.RegisterDefaultSettings(regionManager);
+            regionManager.RegisterViewWithRegion(LayoutService.DefaultDockingRegionName, typeof(LoggerPane));
+            regionManager.RegisterViewWithRegion(LayoutService.DefaultDockingRegionName, typeof(StatisticsPane));
+            var panes = new PaneSearchProvider(layoutService);
+            panes.AddPane(Resource.LoggerTitle, typeof(LoggerPane));
+            panes.AddPane(Resource.StatsTitle, typeof(StatisticsPane));
+            _container.Resolve<SearchService>().AddSearchProvider(panes);
             _container.Resolve<RegionAdapterMappings>().RegisterMapping<DockingManager, DockingManagerRegionAdapter>();
 
             var window = new MainWindow();

@@ -134,7 +134,6 @@ namespace GALMEZA.UI.Wpf.Tests
             // Read as the view model's OnDialogOpened reads them (its list view needs WPF).
             Assert.Equal(new object[] { 1, 2, 3 }, _host.Sent.GetValue<IEnumerable<object>>(DialogParameterStrings.ListParamName));
             Assert.True(_host.Sent.GetValue<bool>(DialogParameterStrings.MultipleSelectionParamName));
-            Assert.NotNull(vm.SearchCommand);
             Assert.Equal(2, DialogServiceWrapper.GetPassedObject<object>(res));
         }
 

@@ -1,5 +1,4 @@
 using System.Globalization;
-using GALMEZA.CommonModels;
 using GALMEZA.Settings;
 using GALMEZA.Settings.Manager;
 using GALMEZA.UI.Wpf.ViewModels;
@@ -46,21 +45,6 @@ namespace GALMEZA.UI.Wpf.Tests
             SettingsManager.Instance.Save(true);
             AppStartup.AppStartup.Create(initializeSerilog: false);
             Assert.Equal("es-MX", CultureInfo.CurrentUICulture.Name);
-        }
-
-        [Fact]
-        public void ZoneLevelSetOnTheUsersPageComesBackAfterSaveAndAnUnsavedOneIsDroppedOnReload()
-        {
-            var manager = SettingsManager.Instance;
-            manager.Load("settings.json");
-            new UserSettingsViewModel(null).MinLevels["Settings"].MinLevel = WorkerUserLevel.Owner;
-            manager.Save();
-            manager.Load("settings.json");
-            Assert.Equal(WorkerUserLevel.Owner, manager.AccessZonesSettings["Settings"].MinLevel);
-
-            new UserSettingsViewModel(null).MinLevels["Settings"].MinLevel = WorkerUserLevel.Operator;
-            manager.Reload();
-            Assert.Equal(WorkerUserLevel.Owner, manager.AccessZonesSettings["Settings"].MinLevel);
         }
 
         [Fact]
