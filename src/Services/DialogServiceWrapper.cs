@@ -398,16 +398,19 @@ namespace GALMEZA.UI.Wpf.Services
                     // by the time this call returns.
                     _dialogService.ShowDialog(name, rParameters, (callback) => { res = callback.Result;
                         dialogResult = new DialogResult(callback.Result) { Parameters = callback.Parameters };
+                        raiseParameters.Callback?.Invoke(callback);
                     });
                     
                 }
                 else
                 {
                     // Show returns at once, so for modeless dialogs the callback has usually not
-                    // run yet. The result is then None, not accepted, with a null DialogResult.
+                    // run yet. The result is then None, not accepted, with a null DialogResult;
+                    // the dialog's result reaches raiseParameters.Callback when it closes.
                     _dialogService.Show(name, rParameters, (callback) => {
                         res = callback.Result;
                         dialogResult = new DialogResult(callback.Result) { Parameters = callback.Parameters };
+                        raiseParameters.Callback?.Invoke(callback);
                     });
                 }
             }

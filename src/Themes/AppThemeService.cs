@@ -158,7 +158,8 @@ public class ThemeService
     public void SetWindowsDefaultAccentColor()
     {
         AccentColor = ThemeUtilities.DefaultAccentColor;
-        SetTheme(null);
+        // As in UpdateService: reapply even on the same theme, so the new accent is shown.
+        SetTheme(null, false);
     }
 
     public Color GetCurrentAccentColor()
@@ -176,7 +177,7 @@ public class ThemeService
     public void SetThemeColor(Color newAccentColor, string newTheme = null)
     {
         AccentColor = ThemeUtilities.CopyColor(newAccentColor);            
-        this.SetTheme(newTheme);          
+        this.SetTheme(newTheme, false);          
     }
 
     public void ChangeAccentColor(Color newAccentColor)

@@ -3,6 +3,7 @@ using GALMEZA.UI.Wpf.Services.Dialog;
 using Prism.Dialogs;
 using System.Timers;
 using System.Windows;
+using System.Windows.Threading;
 
 namespace GALMEZA.UI.Wpf.ViewModels
 {
@@ -20,11 +21,13 @@ namespace GALMEZA.UI.Wpf.ViewModels
     {
       base.OnDialogOpened(parameters);
       int mseconds = parameters.GetValue<int>(DialogParameterStrings.TimeoutParamName);
-      // A missing or zero timeout closes at once with Abort and starts no timer. A negative value
-      // makes the Timer constructor throw.
+      // A missing or zero timeout closes at once with Abort and starts no timer. The close is queued
+      // until the dialog window has loaded and set the close listener. A negative value makes the
+      // Timer constructor throw.
       if (mseconds == 0)
       {
-        Close(ButtonResult.Abort);
+        CanClose = true;
+        Application.Current.Dispatcher.InvokeAsync(() => Close(ButtonResult.Abort), DispatcherPriority.ApplicationIdle);
         return;
       }
       Timer = new System.Timers.Timer(mseconds);

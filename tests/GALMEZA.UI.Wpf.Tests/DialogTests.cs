@@ -30,6 +30,15 @@ namespace GALMEZA.UI.Wpf.Tests
                 Vm?.OnDialogOpened(parameters);
                 callback(User?.Invoke() ?? new DialogResult());
             }
+
+            /// <summary>A modeless dialog opens at once and closes when the test calls CloseModeless.</summary>
+            public Action CloseModeless;
+
+            public override void Show(string name, IDialogParameters parameters, Action<IDialogResult> callback)
+            {
+                Vm?.OnDialogOpened(parameters);
+                CloseModeless = () => callback(User());
+            }
         }
 
         // View models whose Close is captured instead of reaching the window.
@@ -74,6 +83,13 @@ namespace GALMEZA.UI.Wpf.Tests
             Assert.False(vm.ShowNo);
             Assert.Equal(ButtonResult.Yes, res.ButtonResult);
             Assert.True(res.Accepted);
+
+            // Raised modelessly, the call returns at once and the answer reaches the callback on close.
+            IDialogResult answer = null;
+            res = _wrapper.AskYesNoCancel(new DialogRaiseParameters("Delete", "Sure?", r => answer = r, IsModal: false));
+            Assert.Equal(ButtonResult.None, res.ButtonResult);
+            _host.CloseModeless();
+            Assert.Equal(ButtonResult.Yes, answer.Result);
         }
 
         [Theory]
@@ -200,18 +216,17 @@ namespace GALMEZA.UI.Wpf.Tests
             Assert.Equal(("details", Resource.ErrorSomethingBroke), (vm.ErrorText, vm.Message));
         }
 
-        [Theory]
-        [InlineData(0, true)]
-        [InlineData(int.MaxValue, false)]
-        public void AutoClosingReadsTheTimeoutAndAbortsAtOnceOnZero(int timeout, bool closedAtOnce)
+        /// <summary>A zero timeout closes through the dispatcher, which needs WPF: checked by reading.</summary>
+        [Fact]
+        public void AutoClosingStaysOpenUntilItsTimeout()
         {
             var vm = new AutoVm();
             _host.Vm = vm;
             _host.User = () => vm.Result;
 
-            var res = _wrapper.RaiseAutoClosing(new DialogRaiseParameters("Saved"), timeout);
+            var res = _wrapper.RaiseAutoClosing(new DialogRaiseParameters("Saved"), int.MaxValue);
 
-            Assert.Equal(closedAtOnce ? ButtonResult.Abort : ButtonResult.None, res.ButtonResult);
+            Assert.Equal(ButtonResult.None, res.ButtonResult);
             Assert.False(vm.CanClose);
         }
 

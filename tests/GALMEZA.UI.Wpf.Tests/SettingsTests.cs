@@ -1,7 +1,13 @@
 using System.Globalization;
 using GALMEZA.Settings;
 using GALMEZA.Settings.Manager;
+using GALMEZA.CommonModels.Interfaces;
+using GALMEZA.UI.Docking.Model;
+using GALMEZA.UI.Wpf.Interfaces;
+using GALMEZA.UI.Wpf.Services;
+using GALMEZA.UI.Wpf.Startup.Models;
 using GALMEZA.UI.Wpf.ViewModels;
+using GALMEZA.UI.Wpf.ViewModels.Base;
 using Xunit;
 
 namespace GALMEZA.UI.Wpf.Tests
@@ -45,6 +51,26 @@ namespace GALMEZA.UI.Wpf.Tests
             SettingsManager.Instance.Save(true);
             AppStartup.AppStartup.Create(initializeSerilog: false);
             Assert.Equal("es-MX", CultureInfo.CurrentUICulture.Name);
+        }
+
+        private class Db : IDbContextBase, IDisposable { public void Dispose() { } }
+
+        private class StartPage() : StartPageViewModelBase<Db>(new ItemManagerHostService(), new DocumentHostService(), null, null, null, new StatusService())
+        {
+            protected override Task<IItemListManager> GetItemManagerAsync(string keyword) => throw new NotImplementedException();
+            protected override bool GetValidDocument(IDocument e, out DocumentViewModelBase validDocVM) => throw new NotImplementedException();
+            protected override INameData GetItemFromContext(Db ctx, string keyword, int id) => throw new NotImplementedException();
+        }
+
+        [Fact]
+        public void ClosingTheStartPageDocumentSavesItsServicesRecentItems()
+        {
+            var startPage = new StartPage { RecentItems = [new RecentItem(3, "Script", "Pump")] };
+            var document = new StartPageDocumentViewModel(startPage, null, null, new DocumentHostService());
+
+            document.Closed();
+
+            Assert.Contains("\"ViewKeyword\": \"Script\"", File.ReadAllText(AppDataPath.GetFilename("recents.json")));
         }
 
         [Fact]

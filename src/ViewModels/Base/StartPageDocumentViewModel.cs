@@ -41,6 +41,15 @@ public class StartPageDocumentViewModel : DocumentViewModelBase
     }
 
     /// <summary>
+    /// Saves the startup service's recent items (pins, removals and opened documents), then closes.
+    /// </summary>
+    public override void Closed()
+    {
+        StartupService.SaveRecentItems();
+        base.Closed();
+    }
+
+    /// <summary>
     /// Ignores id and context. The page always gets the same ContentId and Id -1, so there is only
     /// ever one start page identity.
     /// </summary>
