@@ -82,10 +82,13 @@ public class DataGridCellEditingLegacy
             return;
         }
 
-        // Added without first removing, so each command change adds another set of handlers and
-        // every edit invokes the command once per set.
+        // Removing before adding keeps one set of handlers when the command changes, so every edit
+        // invokes the command once.
+        target.BeginningEdit -= Dgrid_BeginningEdit;
         target.BeginningEdit += Dgrid_BeginningEdit;
+        target.CellEditEnding -= Dgrid_CellEditEnding;
         target.CellEditEnding += Dgrid_CellEditEnding;
+        target.SelectedCellsChanged -= Dgrid_SelectedCellsChanged;
         target.SelectedCellsChanged += Dgrid_SelectedCellsChanged;
     }
 
@@ -109,9 +112,15 @@ public class DataGridCellEditingLegacy
 
     private static void Dgrid_BeginningEdit(object? sender, DataGridBeginningEditEventArgs e) { InvokeCommand(sender, e); }
 
+    /// <summary>
+    /// True while a requested row commit runs; the cell edit ending that the commit raises again is
+    /// not passed to the command.
+    /// </summary>
+    private static bool _committing;
+
     private static void InvokeCommand(object? sender, object? e)
     {
-        if (sender is not DataGrid target)
+        if (sender is not DataGrid target || _committing)
         {
             return;
         }
@@ -203,12 +212,17 @@ public class DataGridCellEditingLegacy
         {
             // Commit failures are logged and swallowed so the edit event does not surface an
             // exception.
+            _committing = true;
             target.CommitEdit(DataGridEditingUnit.Row, true);
             Log.Verbose("changes committed successfully");
         }
         catch (Exception ex)
         {
             Log.Error(ex, "Cannot commit changes");
+        }
+        finally
+        {
+            _committing = false;
         }
     }
 }

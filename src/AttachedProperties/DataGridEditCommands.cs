@@ -12,7 +12,7 @@ public class DataGridEditCommands
     public static readonly DependencyProperty
         CellEditCanceledCommandProperty = DependencyProperty.RegisterAttached(
             "CellEditCanceledCommand", typeof(ICommand),
-            typeof(DataGridEditCommands), new PropertyMetadata(null));
+            typeof(DataGridEditCommands), new PropertyMetadata(null, OnEndEditCommandChanged));
 
     public static readonly DependencyProperty
         CellStartEditCommandProperty = DependencyProperty.RegisterAttached(
@@ -25,9 +25,9 @@ public class DataGridEditCommands
             new PropertyMetadata(null, OnEndEditCommandChanged));
 
     /// <summary>
-    /// Assumes the selected item is a DataRowView and a current column exists; otherwise the cast
-    /// or the null column throws. The column's DisplayIndex is used as the ItemArray index, which
-    /// is correct only while display order matches column order.
+    /// Assumes a current column exists; otherwise the null column throws. A selected item that is
+    /// not a DataRowView, such as the new-item placeholder, gives null. The column's place in
+    /// Columns, which reordering on screen leaves alone, is used as the ItemArray index.
     /// </summary>
     private static IEditorItem? GetCurrentCell(DataGrid dataGrid)
     {
@@ -37,9 +37,10 @@ public class DataGridEditCommands
         }
 
         // Selected row
-        var sr = (DataRowView)dataGrid.SelectedItem;
+        if (dataGrid.SelectedItem is not DataRowView sr)
+            return null;
         // Selected column
-        var sc = dataGrid.CurrentCell.Column.DisplayIndex;
+        var sc = dataGrid.Columns.IndexOf(dataGrid.CurrentCell.Column);
         // Current cell
         var cu = sr.Row.ItemArray[sc];
         // Returns null when the cell value is not an IEditorItem.
@@ -128,12 +129,11 @@ public class DataGridEditCommands
         // Selected row
         var sr = (DataRowView)e.Row.Item;
         // Selected column
-        var sc = e.Column.DisplayIndex;
+        var sc = target.Columns.IndexOf(e.Column);
         //Current cell
         var cu = sr.Row.ItemArray[sc];
         // A cancelled edit goes only to the cancel command; the end-edit command is not run. The
-        // cancel command has no change callback, so it fires only if a start or end command wired
-        // the grid.
+        // cancel command wires the grid as the end command does, so it also fires on its own.
         if (e.EditAction == DataGridEditAction.Cancel)
         {
             var cmdCancel = GetCellEditCanceledCommand(target);

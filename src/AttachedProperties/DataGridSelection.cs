@@ -31,6 +31,7 @@ public class DataGridSelection
     {
         if (d is not DataGrid dgrid) return;
 
+        dgrid.SelectionChanged -= Dgrid_SelectionChanged;
         dgrid.SelectionChanged += Dgrid_SelectionChanged;
     }
 

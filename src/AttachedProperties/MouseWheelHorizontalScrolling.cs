@@ -44,8 +44,10 @@ public class MouseWheelHorizontalScrolling
     {
         if (d is not IInputElement element) { return; }
 
+        // Turning the flag off leaves the element without the handler.
         element.PreviewMouseWheel -= InputElement_PreviewMouseWheel;
-        element.PreviewMouseWheel += InputElement_PreviewMouseWheel;
+        if (e.NewValue is true)
+            element.PreviewMouseWheel += InputElement_PreviewMouseWheel;
     }
 
     private static void InputElement_PreviewMouseWheel(object sender, MouseWheelEventArgs e)

@@ -40,6 +40,7 @@ public class TextboxTextChanged
     {
         if (d is TextBox tb)
         {
+            tb.TextChanged -= Tb_TextChanged;
             tb.TextChanged += Tb_TextChanged;
         }
     }
@@ -62,7 +63,7 @@ public class TextboxTextChanged
         else
         {
             var cp = GetCustomCommandParameter(tb);
-            cmd.Execute(cp);
+            cmd?.Execute(cp);
         }
     }
 }

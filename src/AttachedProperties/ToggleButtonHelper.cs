@@ -28,7 +28,9 @@ public class ToggleButtonHelper
     {
         if (d is not ToggleButton ton) { return; }
 
+        ton.Checked -= AssociatedObject_Checked;
         ton.Checked += AssociatedObject_Checked;
+        ton.Unchecked -= AssociatedObject_Unchecked;
         ton.Unchecked += AssociatedObject_Unchecked;
     }
 
@@ -48,6 +50,6 @@ public class ToggleButtonHelper
 
         ICommand? cmd = GetOnStateChangedCommand(ton);
 
-        cmd.Execute(null);
+        cmd?.Execute(null);
     }
 }

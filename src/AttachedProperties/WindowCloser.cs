@@ -21,6 +21,10 @@ public class WindowCloser
     {
         if (d is not Window wnd) return;
 
+        // Removing first keeps one handler each; turning the flag off leaves none.
+        wnd.Loaded -= Window_Loaded;
+        wnd.Closing -= Window_Closing;
+        if (e.NewValue is not true) return;
         wnd.Loaded += Window_Loaded;
         wnd.Closing += Window_Closing;
     }

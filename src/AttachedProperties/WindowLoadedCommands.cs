@@ -40,7 +40,7 @@ public static class WindowLoadedCommands
         if (sender is not Window wnd) return;
 
         var cmd = GetWindowLoadedCommand(wnd);
-        cmd.Execute(null);
+        cmd?.Execute(null);
     }
 
 
@@ -73,7 +73,7 @@ public static class WindowLoadedCommands
         ICommand cmd = GetWindowClosingCommand(wnd);
         // The CancelEventArgs is the parameter, so the command can stop the close by setting
         // Cancel.
-        cmd.Execute(e);
+        cmd?.Execute(e);
     }
 
 }

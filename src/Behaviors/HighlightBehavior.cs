@@ -72,10 +72,12 @@ namespace GALMEZA.UI.Wpf.Behaviors
             var fullText = tb.Text;
             var search = GetSearchText(tb);
 
-            // An empty or absent search term clears the inlines and adds no runs.
-            if (string.IsNullOrEmpty(search) || !fullText.ToLower().Contains(search.ToLower()))
+            // An empty or absent search term clears the highlight and leaves the label as one plain
+            // run. The check compares as IndexOf below does, so a match it lets through is found.
+            if (string.IsNullOrEmpty(search) || !fullText.Contains(search, StringComparison.InvariantCultureIgnoreCase))
             {
                 tb.Inlines.Clear();
+                tb.Inlines.Add(new Run(fullText));
                 return;
             }
 

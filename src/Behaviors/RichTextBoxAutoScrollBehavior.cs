@@ -10,7 +10,8 @@ namespace GALMEZA.UI.Wpf.Behaviors
         #region Attached Properties
 
         /// <summary>
-        /// Defaults to true, so a new log starts following appended text.
+        /// Defaults to true, so a new log starts following appended text. Each RichTextBox keeps its
+        /// own value, which is its auto-scroll state.
         /// </summary>
         public static readonly DependencyProperty AutoScrollEnabledProperty =
             DependencyProperty.RegisterAttached("AutoScrollEnabled", typeof(bool), typeof(RichTextBoxAutoScrollBehavior), new PropertyMetadata(true, ScrollChanged));
@@ -53,18 +54,14 @@ namespace GALMEZA.UI.Wpf.Behaviors
         /// <param name="e"></param>
         private static void ScrollChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            // AutoScroll is static, so all RichTextBoxes that use this behaviour share one
-            // auto-scroll state.
             if (d is RichTextBox richTextBox && e.NewValue is bool value)
             {
                 // Jumps to the end only on a switch from off to on, not when re-enabling while
                 // already on.
-                if (value && !AutoScroll)
+                if (value && !(bool)e.OldValue)
                 {
                     richTextBox.ScrollToEnd();
                 }
-
-                AutoScroll = value;
             }
         }
 
@@ -87,7 +84,8 @@ namespace GALMEZA.UI.Wpf.Behaviors
                 return;
             }
 
-            // This subscription is never removed, and each Loaded adds another.
+            // Removing before adding keeps one subscription when the box is loaded again.
+            scrollViewer.ScrollChanged -= ScrollViewer_ScrollChanged;
             scrollViewer.ScrollChanged += ScrollViewer_ScrollChanged;
         }
 
@@ -100,35 +98,28 @@ namespace GALMEZA.UI.Wpf.Behaviors
 
             // Scroll view has not grown, the changed event may be triggered by us recieving user input
             // We check if the scroll bar is close to the bottom (physical view) and then tell the control to reactivate auto scroll 
-            // We always keep the field AutoScroll in sync with the c# property so we just toggle it
+            // The box's own AutoScrollEnabled value is the state, so boxes do not affect each other
             if (e.ExtentHeightChange == 0)
             {
                 if (scrollViewer.VerticalOffset == scrollViewer.ScrollableHeight)
                 {
-                    // Clearing AutoScroll first lets ScrollChanged see an off-to-on change and
-                    // scroll to the end; it then stays true.
-                    AutoScroll = false;
+                    // An off-to-on change scrolls to the end in ScrollChanged; it then stays true.
                     SetAutoScrollEnabled(AssociatedObject, true);
-                    AutoScroll = true;
                 }
                 else
                 {
                     // Scrolling away from the bottom turns following off until the user returns
                     // there.
                     SetAutoScrollEnabled(AssociatedObject, false);
-                    AutoScroll = false;
                 }
             }
 
             // New content grew the extent, so follow it to the bottom while auto-scroll is on.
-            if (AutoScroll && e.ExtentHeightChange != 0)
+            // The value is reset if the user scrolls away from the bottom.
+            if (GetAutoScrollEnabled(AssociatedObject) && e.ExtentHeightChange != 0)
             {
                 scrollViewer.ScrollToVerticalOffset(scrollViewer.ExtentHeight);
             }
         }
-
-        // We have to keep track of the scroll value so that we can keep scrolling when appending to the bottom of the scroll
-        // The property value will be reset if the user scrolls the value to a non-bottom value
-        private static bool AutoScroll = true;
     }
 }

@@ -14,7 +14,6 @@ namespace GALMEZA.UI.Wpf.Behaviors
             // Items is the ItemCollection, so this fires for changes through ItemsSource as well
             // as direct additions.
             ((INotifyCollectionChanged)AssociatedObject.Items).CollectionChanged += OnListBox_CollectionChanged;
-            // SelectionChanged is not unsubscribed in OnDetaching.
             AssociatedObject.SelectionChanged += SelectionChanged;
         }
 
@@ -30,6 +29,7 @@ namespace GALMEZA.UI.Wpf.Behaviors
         protected override void OnDetaching()
         {
             ((INotifyCollectionChanged)AssociatedObject.Items).CollectionChanged -= OnListBox_CollectionChanged;
+            AssociatedObject.SelectionChanged -= SelectionChanged;
         }
 
         void OnListBox_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)

@@ -8,10 +8,19 @@ namespace GALMEZA.UI.Wpf.Behaviors
     {
         /// <summary>
         /// Keeps the plain-text password in a bindable property, because PasswordBox.Password is
-        /// not a dependency property.
+        /// not a dependency property. It binds two-way by default, and a value set from the view
+        /// model is written to the box.
         /// </summary>
         public static readonly DependencyProperty UnsafePasswordProperty =
-            DependencyProperty.RegisterAttached("UnsafePassword", typeof(string), typeof(UnsafePasswordBehavior));
+            DependencyProperty.RegisterAttached("UnsafePassword", typeof(string), typeof(UnsafePasswordBehavior),
+                new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnUnsafePasswordChanged));
+
+        private static void OnUnsafePasswordChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            // The box's own edits come back equal and are not written again.
+            if (d is PasswordBox passwordBox && passwordBox.Password != (string)e.NewValue)
+                passwordBox.Password = (string)e.NewValue;
+        }
 
         public static string GetUnsafePassword(DependencyObject obj)
         {

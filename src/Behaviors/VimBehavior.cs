@@ -121,10 +121,15 @@ public static class VimBehavior
             return;
         }
 
+        // A key the sequence takes is marked handled before the await lets routing go on: the push
+        // has already ended and took it, or the command it matched is still running.
+        Task<bool> push = processor?.PushAsync(vimKey);
+        e.Handled = push is not null && (!push.IsCompleted || push.Result);
+
         // Only a consumed key refreshes StatusText; an unconsumed key leaves the shown sequence
         // unchanged.
-        bool consumed = processor is not null
-            && await processor.PushAsync(vimKey);
+        bool consumed = push is not null
+            && await push;
 
         if (!consumed)
         {

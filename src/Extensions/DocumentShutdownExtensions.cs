@@ -25,7 +25,7 @@ public static class DocumentShutdownExtensions
         // On failure only a message box is shown; the helper is still returned.
         if (!ShutdownBlockReasonCreate(helper.Handle, message))
         {
-            string errorMessage = Marshal.GetExceptionForHR(Marshal.GetLastWin32Error()).Message;
+            string errorMessage = Marshal.GetPInvokeErrorMessage(Marshal.GetLastWin32Error());
             MessageBox.Show($"Failed to create shutdown-block reason. Error: {errorMessage}");
         }
 

@@ -125,7 +125,7 @@ public static class DrawingContextExtensions
         else
         {
             // Above center first, then below, else the text starts at center.
-            if (center.Y - textHeight + offset.Y >= limits.Top)
+            if (center.Y - textHeight - offset.Y >= limits.Top)
             {
                 textOrigin.Y = center.Y - textHeight - offset.Y;
             }

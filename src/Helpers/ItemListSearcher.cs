@@ -72,13 +72,13 @@ public class ItemListSearcher : BindableBase, IItemListSearcher
 
     /// <summary>
     /// Matches a case-insensitive substring of ToString against AutoCompletedText; with both texts
-    /// empty every item passes.
+    /// empty every item passes, and an unset AutoCompletedText matches like an empty one.
     /// </summary>
     private bool CustomFilter(object obj)
     {
         if (string.IsNullOrEmpty(AutoCompletedText) && string.IsNullOrEmpty(SearchText))
             return true;
 
-        return obj.ToString().ToLower().Contains(AutoCompletedText.ToLower());
+        return obj.ToString().ToLower().Contains((AutoCompletedText ?? string.Empty).ToLower());
     }
 }

@@ -119,16 +119,27 @@ namespace GALMEZA.UI.Wpf.ItemManager
             // rename instance
             var oldName = renameable.Context.Name;
             // The order is open document, then list entry, then database. OnItemRenamed runs only
-            // after the save completes.
+            // after the save completes; a failed save gives the old name back to all three.
             _documentHostService.Rename(LayoutService.GetViewKeyword(_docType), renameable.Context.Id,newName);
 
             renameable.Context.Name = renameable.Name = newName;
 
             // The using declaration disposes this context after the save below.
             using var renamer = new TDatabase();
-            // rename objects in the database
-            await renamer.RenameItem<TItem>(renameable.Context, newName, dispose: false);
-            await renamer.SaveChangesAsync(CancellationToken.None);
+            try
+            {
+                // rename objects in the database
+                await renamer.RenameItem<TItem>(renameable.Context, newName, dispose: false);
+                await renamer.SaveChangesAsync(CancellationToken.None);
+            }
+            catch (Exception e)
+            {
+                Log.Error(e, "Cannot rename {Name}", oldName);
+                _documentHostService.Rename(LayoutService.GetViewKeyword(_docType), renameable.Context.Id, oldName);
+                renameable.Context.Name = renameable.Name = oldName;
+                renameable.ShowMessage(Resource.HeaderError, Resource.ErrorSomethingBroke);
+                return false;
+            }
 
             await OnItemRenamed(renameable.Context, oldName);
             return true;
@@ -239,7 +250,7 @@ namespace GALMEZA.UI.Wpf.ItemManager
                     if (HasDocument)
                         CloseItem(item.Context);
                 }
-                await Task.Run(async () => OnItemDeleted(await Task.Run(() => deletedItems.Select(x => x.Context).Cast<TItem>())));
+                await Task.Run(async () => await OnItemDeleted(await Task.Run(() => deletedItems.Select(x => x.Context).Cast<TItem>())));
 
             }
             catch (Exception e)

@@ -386,9 +386,9 @@ namespace GALMEZA.UI.Wpf.Services
 
             // When AdditionalParams is given, only it is passed. Callers must add the title and
             // message themselves. The fallback builds a query string, e.g.
-            // "&Title=Save&Message=Done", so any '&' or '=' inside the text can break the parsing.
-            var rParameters = AdditionalParams ?? new DialogParameters($"&{nameof(raiseParameters.Title)}=" + raiseParameters.Title +
-                    $"&{nameof(raiseParameters.Message)}=" + raiseParameters.Message);
+            // "&Title=Save&Message=Done", with the texts escaped so an '&' or '=' in them survives.
+            var rParameters = AdditionalParams ?? new DialogParameters($"&{nameof(raiseParameters.Title)}=" + Uri.EscapeDataString(raiseParameters.Title ?? "") +
+                    $"&{nameof(raiseParameters.Message)}=" + Uri.EscapeDataString(raiseParameters.Message ?? ""));
 
             try
             {

@@ -83,10 +83,10 @@ public class DocumentHostService : BindableBase, IDocumentHost
 
         RegisteredDocuments.Remove(doc);
 
-        // The active document is matched by Id alone, so any document sharing that Id also clears
-        // the active one.
+        // The active document is matched by Id and keyword, so a document of another kind sharing
+        // that Id leaves the active one set.
         if (CurrentActiveDocument != null)
-            if (doc.Id.Equals(CurrentActiveDocument.Id))
+            if (doc.Id.Equals(CurrentActiveDocument.Id) && doc.ContentKeyword == CurrentActiveDocument.ContentKeyword)
                 CurrentActiveDocument = null;
     }
 
@@ -220,10 +220,11 @@ public class DocumentHostService : BindableBase, IDocumentHost
 
             try
             {
-                // CurrentActiveDocument is read again after the await, so if the active document
-                // changes during the save, the new one is the one marked clean.
-                await Task.Run(async () => { await CurrentActiveDocument.SaveChangesAsync(); });
-                CurrentActiveDocument.ClearDirty();
+                // The document is taken before the await, so it is the one saved and marked clean
+                // even if the active document changes during the save.
+                var doc = CurrentActiveDocument;
+                await Task.Run(async () => { await doc.SaveChangesAsync(); });
+                doc.ClearDirty();
             }
             catch (Exception e)
             {
@@ -298,8 +299,8 @@ public class DocumentHostService : BindableBase, IDocumentHost
 
     public void SendActiveDocumentMessage(object msg)
     {
-        // Reads the field directly; throws when there is no active document.
-        _currentActiveDocument.ProcessMessage(msg);
+        // Reads the field directly; with no active document the message goes nowhere.
+        _currentActiveDocument?.ProcessMessage(msg);
     }
 
     public async Task SendActiveDocumentMessageAsync(object msg)

@@ -130,13 +130,16 @@ public class LayoutService : ILayoutService
     public async Task InjectViewByIdAsync(int viewId, KnownViewTypes viewType, string viewName = "",
         string identity = "", string title = "")
     {
-        // The lighting document types are not mapped here and resolve to viewName instead.
+        // Mapped as in InjectViewById; unknown view types resolve to viewName.
         var keyword = viewType switch
         {
             KnownViewTypes.ScriptEditor => ViewKeywords.ScriptViewName,
             KnownViewTypes.DataTable => ViewKeywords.DataTableViewName,
             KnownViewTypes.Method => ViewKeywords.MethodViewName,
             KnownViewTypes.VsDocument => ViewKeywords.VisionScriptViewName,
+            KnownViewTypes.LightingControllerDocument => ViewKeywords.VisionLightingController,
+            KnownViewTypes.LightingPatternDocument => ViewKeywords.VisionLightingPattern,
+            KnownViewTypes.LightingSceneDocument => ViewKeywords.VisionLightingScene,
             _ => viewName
         };
         await _viewNavigator.OpenByIdAsync(DefaultDockingRegionName, viewId, keyword, identity, title);

@@ -27,9 +27,10 @@ namespace GALMEZA.UI.Wpf.Services
 
         public async Task PrintAsync(string textToPrint)
         {
-            // Print builds WPF flow content and a PrintDialog on a thread-pool thread; any failure
-            // is logged inside Print, so this task does not fault from print errors.
-            await Task.Run(() =>
+            // Print builds WPF flow content and a PrintDialog, so it runs on the UI thread through
+            // the dispatcher; any failure is logged inside Print, so this task does not fault from
+            // print errors.
+            await Application.Current.Dispatcher.InvokeAsync(() =>
             {
                 Print(textToPrint);
             });

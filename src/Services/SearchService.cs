@@ -18,6 +18,7 @@ namespace GALMEZA.UI.Wpf.Services
         private bool _startSearch;
 
         private SortedList<int, IGlobalSearchProvider> _searchProviders;
+        private int _searchRun;
 
         public string SearchText { get => _searchText; set => SetProperty(ref _searchText, value); }
         public bool IsSearchOpen { get => _isSearchOpen; set => SetProperty(ref _isSearchOpen, value); }
@@ -85,10 +86,12 @@ namespace GALMEZA.UI.Wpf.Services
         /// <summary>
         /// async void: the command returns before providers finish. Providers are awaited one at a
         /// time in priority order, so results append grouped by priority. A provider that throws is
-        /// logged and skipped without stopping the rest.
+        /// logged and skipped without stopping the rest. A run that a newer search has replaced
+        /// stops, adding nothing and leaving the popup as the newer search set it.
         /// </summary>
         private async void DoSearch()
         {
+            var run = ++_searchRun;
             _items.Clear();
             // An empty query clears results and closes the popup without calling any provider.
             if (string.IsNullOrEmpty(SearchText))
@@ -101,7 +104,10 @@ namespace GALMEZA.UI.Wpf.Services
                 var queryProvider = provider.Value;
                 try
                 {
-                    Items.AddRange(await provider.Value.QueryAsync(SearchText));
+                    var found = await provider.Value.QueryAsync(SearchText);
+                    if (run != _searchRun)
+                        return;
+                    Items.AddRange(found);
                 }
                 catch (Exception exc)
                 {

@@ -159,9 +159,9 @@ namespace GALMEZA.UI.Wpf.Services
         /// <returns>A <see cref="Task"/> representing the asynchronous operation.</returns>
         public async Task OpenByIdAsync(string regionName, int docId, string viewName, object paneContext, string title)
         {
-            // The navigation request is issued from a thread-pool thread. The returned task
-            // completes once RequestNavigate returns.
-            await Task.Run(() =>
+            // Navigation creates views, so the request is issued on the UI thread through the
+            // dispatcher. The returned task completes once RequestNavigate returns.
+            await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
             {
                 _regionManager.RequestNavigate(regionName, viewName, new NavigationParameters
                 {

@@ -158,8 +158,9 @@ public class ThemeService
     public void SetWindowsDefaultAccentColor()
     {
         AccentColor = ThemeUtilities.DefaultAccentColor;
-        // As in UpdateService: reapply even on the same theme, so the new accent is shown.
-        SetTheme(null, false);
+        // As in UpdateService: reapply the current theme even though it is unchanged, so the new
+        // accent is shown.
+        SetTheme(CurrentTheme?.ThemeName, false);
     }
 
     public Color GetCurrentAccentColor()
@@ -174,10 +175,13 @@ public class ThemeService
         return ThemeUtilities.CopyColor(AccentColor);
     }
 
+    /// <summary>
+    /// Without a theme the current one is kept; the theme is reapplied so the new accent is shown.
+    /// </summary>
     public void SetThemeColor(Color newAccentColor, string newTheme = null)
     {
         AccentColor = ThemeUtilities.CopyColor(newAccentColor);            
-        this.SetTheme(newTheme, false);          
+        this.SetTheme(newTheme ?? CurrentTheme?.ThemeName, false);          
     }
 
     public void ChangeAccentColor(Color newAccentColor)

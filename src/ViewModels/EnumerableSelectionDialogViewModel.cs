@@ -79,11 +79,12 @@ public class EnumerableSelectionDialogViewModel : DialogViewModelBase
     private bool CustomFilter(object obj)
     {
         // With both texts empty every item passes. Otherwise only strings whose lowercase form
-        // contains the lowercased auto-completed text pass, and non-strings are hidden.
+        // contains the lowercased auto-completed text (an unset one counts as empty) pass, and
+        // non-strings are hidden.
         if (string.IsNullOrEmpty(AutoCompletedText) && string.IsNullOrEmpty(SearchText))
             return true;
         if (obj is not string str)
             return false;
-        return str.ToLower().Contains(AutoCompletedText.ToLower());
+        return str.ToLower().Contains((AutoCompletedText ?? string.Empty).ToLower());
     }
 }

@@ -61,6 +61,17 @@ public class ProcessDialogViewModel : DialogViewModelBase
         // Only Abort is acted on. Any other button leaves the dialog open.
         if (buttonResult != ButtonResult.Abort)
             return;
+
+        // Aborted before the start delay ran out: the timer is stopped, so the process never
+        // starts, and the dialog closes.
+        if (DispatcherTimer.IsEnabled)
+        {
+            DispatcherTimer.Stop();
+            CanClose = true;
+            Options.ProcessCanceledHandler?.Invoke();
+            base.Close(new DialogResult(buttonResult));
+            return;
+        }
         
         // Unhooked first, so the kill does not also run the exited path and its auto close.
         Process.Exited -= Process_Exited;

@@ -40,15 +40,17 @@ public class TaskDialogViewModel : DialogViewModelBase
         token = parameters.GetValue<CancellationTokenSource>(DialogParameterStrings.CancelTokenSourceParamName);
         // User closing is allowed only for a cancellable reporter.
         CanClose = Reporter.CanCancel;
+        _openingContext = SynchronizationContext.Current;
     }
 
     CancellationTokenSource token;
+    SynchronizationContext _openingContext;
 
     private void Reporter_OnCompleted()
     {
         CanClose = true;
-        // Unlike the progress dialog, Close runs on whichever thread raised OnCompleted, so it
-        // must be raised on the UI thread.
-        Close(new DialogResult());
+        // OnCompleted can arrive from a worker thread, so the close is sent to the thread that
+        // opened the dialog, as the progress dialog sends it to the UI dispatcher.
+        _openingContext.Send(_ => Close(new DialogResult()), null);
     }
 }

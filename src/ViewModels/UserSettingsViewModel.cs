@@ -65,14 +65,15 @@ public class UserSettingsViewModel : SettingsModuleBase
         // DisabledUser is left out of the levels offered for selection, though a listed user can
         // still carry it.
         UserLevels = Enum.GetValues<WorkerUserLevel>().Where(x => x != WorkerUserLevel.DisabledUser).ToList();
-        // The user list is built in memory here and is not read from the settings manager.
+        // The user list is built in memory here and is not read from the settings manager. No
+        // password is built in; each one is set through SetNewPasswordCommand.
         Users = new ObservableCollection<IUser>
         {
-            new ImpostorAmongUs { Id = 0, Name = "User 0", AccessLevel = WorkerUserLevel.Operator, Password = "12345678"},
-            new ImpostorAmongUs { Id = 1, Name = "User 1", AccessLevel = WorkerUserLevel.Technician, Password = "12345678"},
-            new ImpostorAmongUs { Id = 2, Name = "User 2", AccessLevel = WorkerUserLevel.Owner, Password = "12345678"},
-            new ImpostorAmongUs { Id = 3, Name = "User 3", AccessLevel = WorkerUserLevel.Manager, Password = "12345678"},
-            new ImpostorAmongUs { Id = 4, Name = "User 4", AccessLevel = WorkerUserLevel.DisabledUser, Password = "12345678"}
+            new ImpostorAmongUs { Id = 0, Name = "User 0", AccessLevel = WorkerUserLevel.Operator },
+            new ImpostorAmongUs { Id = 1, Name = "User 1", AccessLevel = WorkerUserLevel.Technician },
+            new ImpostorAmongUs { Id = 2, Name = "User 2", AccessLevel = WorkerUserLevel.Owner },
+            new ImpostorAmongUs { Id = 3, Name = "User 3", AccessLevel = WorkerUserLevel.Manager },
+            new ImpostorAmongUs { Id = 4, Name = "User 4", AccessLevel = WorkerUserLevel.DisabledUser }
         };
         // Shares the manager's dictionary, so changes to zone minimum levels apply to the settings
         // instance itself.

@@ -140,6 +140,8 @@ namespace GALMEZA.UI.Wpf.Views
         LogTextbox.Document.Blocks.Clear(); //use this method instead of LogTextBox.Document = new EditorDocument(); for performance
       }
 
+      // The previous logger is flushed and its sinks released before the new one opens them.
+      Log.CloseAndFlush();
       Log.Logger = new LoggerConfiguration()
         .ReadFrom.Configuration(GALMEZASerilog.GetSerilogConfig())
         .WriteTo.Logger(c => c.MinimumLevel.ControlledBy(_logLevel)

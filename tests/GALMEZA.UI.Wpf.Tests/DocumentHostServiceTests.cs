@@ -12,6 +12,7 @@ namespace GALMEZA.UI.Wpf.Tests
         {
             public int Saves;
             public bool Refuse;
+            public Task Saving = Task.CompletedTask;
 
             public TestDocument(DocumentHostService host, int id) : base("Doc" + id, host, "Script")
             {
@@ -20,7 +21,7 @@ namespace GALMEZA.UI.Wpf.Tests
             }
 
             public override void SaveChanges() => Saves++;
-            public override Task SaveChangesAsync() { Saves++; return Task.CompletedTask; }
+            public override Task SaveChangesAsync() { Saves++; return Saving; }
             protected override void LoadDocumentData(int id, object context) { }
 
             public override void AskForSave(CancelEventArgs e)
@@ -65,6 +66,23 @@ namespace GALMEZA.UI.Wpf.Tests
             Assert.Equal(1, good.Saves);
             refusing.Refuse = false;
             Assert.True(_host.AskSaveAll("Script"));
+        }
+
+        [Fact]
+        public async Task SavingTheActiveDocumentMarksItCleanEvenWhenAnotherBecomesActiveMeanwhile()
+        {
+            var saving = new TaskCompletionSource();
+            var first = new TestDocument(_host, 1) { IsDirty = true, Saving = saving.Task };
+            var second = new TestDocument(_host, 2) { IsDirty = true };
+            _host.SetActiveDocument(first);
+
+            var save = _host.SaveActiveDocumentAsync();
+            _host.SetActiveDocument(second);
+            saving.SetResult();
+            await save;
+
+            Assert.Equal((1, false), (first.Saves, first.IsDirty));
+            Assert.Equal((0, true), (second.Saves, second.IsDirty));
         }
 
         [Fact]

@@ -13,6 +13,7 @@ using GALMEZA.UI.Wpf.Models.Startup;
 using GALMEZA.UI.Wpf.Properties;
 using GALMEZA.UI.Wpf.Services;
 using GALMEZA.UI.Wpf.Startup.Models;
+using Prism.Dialogs;
 using Xunit;
 
 namespace GALMEZA.UI.Wpf.Tests
@@ -30,8 +31,14 @@ namespace GALMEZA.UI.Wpf.Tests
         public class Db : IBasicContext, IDisposable
         {
             public static readonly Dictionary<int, Item> Rows = new();
+            public static bool Unreachable;
             public T Find<T>(params object[] keyValues) where T : class => Rows.GetValueOrDefault((int)keyValues[0]) as T;
-            public Task RenameItem<T>(T item, string newName, bool dispose = true) where T : class, INameData { item.Name = newName; return Task.CompletedTask; }
+            public Task RenameItem<T>(T item, string newName, bool dispose = true) where T : class, INameData
+            {
+                if (Unreachable) throw new TimeoutException();
+                item.Name = newName;
+                return Task.CompletedTask;
+            }
             public Task<bool> DeleteItem<T>(T item) where T : class => Task.FromResult(Rows.Remove(((Item)(object)item).Id));
             public Task<int> SaveChangesAsync(CancellationToken cancellationToken) => Task.FromResult(0);
             public void Dispose() { }
@@ -41,22 +48,37 @@ namespace GALMEZA.UI.Wpf.Tests
         public class Layout : ILayoutService
         {
             public readonly List<(int, KnownViewTypes, string)> Opened = new();
+            public readonly List<int> Closed = new();
             public string GetViewKeyword(KnownViewTypes viewType) => "Script";
             public void InjectViewById(int viewId, KnownViewTypes viewType, string viewName = "", object viewContext = null, string title = "") => Opened.Add((viewId, viewType, viewName));
             public void ActivatePane(Type paneViewType) => Opened.Add((-1, KnownViewTypes.Pane, paneViewType.Name));
-            public void CloseDocumentById(KnownViewTypes viewType, int id, string regionName = "DockingRegion") => throw new NotImplementedException();
+            public void CloseDocumentById(KnownViewTypes viewType, int id, string regionName = "DockingRegion") => Closed.Add(id);
+        }
+
+        /// <summary>The loaded list without its WPF view.</summary>
+        public class Rows : CollectionBinder<object>
+        {
+            public override void RemoveItem(object item) => Collection.Remove(item);
+        }
+
+        /// <summary>The user answers Yes.</summary>
+        private class Yes() : DialogService(null)
+        {
+            public override void ShowDialog(string name, IDialogParameters parameters, Action<IDialogResult> callback) => callback(new DialogResult(ButtonResult.Yes));
         }
 
         public class Manager : ItemListManagerBase<Item, Db>
         {
             public string Renamed;
+            public List<Item> Deleted;
 
-            public Manager(Layout layout, DocumentHostService host) : base(KnownViewTypes.Script, layout, null, host)
+            public Manager(Layout layout, DocumentHostService host) : base(KnownViewTypes.Script, layout, new DialogServiceWrapper(new Yes()), host)
             {
-                Searcher.CollectionBinder.Collection = new ObservableCollection<object>(Db.Rows.Values.Select(x => new RenameableItem<Item>(x)));
+                Searcher.CollectionBinder = new Rows { Collection = new ObservableCollection<object>(Db.Rows.Values.Select(x => new RenameableItem<Item>(x))) };
             }
 
             public override Task OnItemRenamed(Item item, string oldName) { Renamed = oldName + ">" + item.Name; return Task.CompletedTask; }
+            public override async Task OnItemDeleted(IEnumerable<Item> deletedItems) { await Task.Delay(50); Deleted = deletedItems.ToList(); }
             public override Task<IEnumerable<object>> FindUsage() => throw new NotImplementedException();
             public override Task<bool> NewItem() => throw new NotImplementedException();
             public override Task ExportItem(IDocumentHost documentHost, IPropertyService stepPropertyService, IEnumerable<string> itemNames, string filepath) => throw new NotImplementedException();
@@ -71,6 +93,7 @@ namespace GALMEZA.UI.Wpf.Tests
         public ItemTests()
         {
             Db.Rows.Clear();
+            Db.Unreachable = false;
             Db.Rows[1] = new Item { Id = 1, Name = "Pump" };
             Db.Rows[2] = new Item { Id = 2, Name = "Valve" };
             _manager = new Manager(_layout, _host);
@@ -106,6 +129,33 @@ namespace GALMEZA.UI.Wpf.Tests
             Assert.Equal(name.Trim() == "" ? Resource.RenameEmptyName : $"{Resource.RenameTheName} \"{name}\" {Resource.RenameAlreadyUsed}", Assert.Single(messages));
             Assert.Equal("Pump", Db.Rows[1].Name);
             Assert.Null(_manager.Renamed);
+        }
+
+        [Fact]
+        public async Task ARenameTheDatabaseFailsToStoreGivesTheOldNameBack()
+        {
+            var doc = new DocumentHostServiceTests.TestDocument(_host, 1);
+            _host.Register(doc);
+            var messages = new List<string>();
+            Row(0).ShowNotificationMessage += (_, e) => messages.Add(e.Message);
+            Db.Unreachable = true;
+
+            Assert.False(await _manager.Rename(Tuple.Create<string, object>("Tank", Row(0))));
+
+            Assert.Equal(("Pump", "Pump", "Pump"), (Row(0).Name, Db.Rows[1].Name, doc.Title));
+            Assert.Equal(Resource.ErrorSomethingBroke, Assert.Single(messages));
+            Assert.Null(_manager.Renamed);
+        }
+
+        [Fact]
+        public async Task DeletingRemovesTheRowAndItsDocumentAndWaitsForTheDeletedHandler()
+        {
+            Assert.True(await _manager.DeleteItems(new object[] { Row(0) }));
+
+            Assert.Equal("Valve", ((RenameableItem<Item>)Assert.Single(_manager.Searcher.CollectionBinder.Collection)).Name);
+            Assert.Equal(new[] { 2 }, Db.Rows.Keys);
+            Assert.Equal(new[] { 1 }, _layout.Closed);
+            Assert.Equal("Pump", Assert.Single(_manager.Deleted).Name);
         }
 
         [Fact]

@@ -14,6 +14,12 @@ namespace GALMEZA.UI.Wpf.Tests
             public Task<IEnumerable<INavigatableSearchItem>> QueryAsync(string query) => throw new InvalidOperationException();
         }
 
+        private class SlowProvider : IGlobalSearchProvider
+        {
+            public readonly TaskCompletionSource<IEnumerable<INavigatableSearchItem>> Answer = new();
+            public Task<IEnumerable<INavigatableSearchItem>> QueryAsync(string query) => Answer.Task;
+        }
+
         private static async Task SearchAsync(SearchService search, string text)
         {
             search.SearchText = text;
@@ -58,6 +64,18 @@ namespace GALMEZA.UI.Wpf.Tests
             Assert.Single(search.Items);
 
             await SearchAsync(search, "");
+
+            Assert.Empty(search.Items);
+            Assert.False(search.IsSearchOpen);
+
+            // A search still waiting for its provider is replaced by the empty one.
+            var slow = new SlowProvider();
+            search.AddSearchProvider(slow, -1);
+            search.SearchText = "set";
+            search.SearchCommand.Execute();
+            await SearchAsync(search, "");
+            slow.Answer.SetResult([new CommandSearchItem("Set up", null)]);
+            await Task.Delay(100);
 
             Assert.Empty(search.Items);
             Assert.False(search.IsSearchOpen);

@@ -83,6 +83,7 @@ namespace GALMEZA.UI.Wpf.Tests
             page.AddUserCommand.Execute();
 
             Assert.Equal(["User 0", "User 2", "User 3", "User 4", "User 5", "User 6"], page.Users.Select(u => u.Name));
+            Assert.All(page.Users, u => Assert.Null(u.Password));
         }
 
         [Fact]

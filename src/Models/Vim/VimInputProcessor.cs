@@ -43,10 +43,11 @@ public sealed class VimInputProcessor(IVimCommandService commands, TimeSpan? tim
         switch (Commands.Match(Buffer))
         {
             case VimMatch.Full:
-                // Buffer is cleared only after the await, so the executed text equals the matched
-                // text.
-                var ok = await Commands.ExecuteAsync(Buffer);
+                // The matched text is taken and the buffer cleared before the await, so keys typed
+                // while the command runs start a new sequence.
+                var matched = Buffer;
                 Clear();
+                var ok = await Commands.ExecuteAsync(matched);
                 return ok;
             // Partial still returns true so the key counts as consumed while the buffer waits.
             case VimMatch.Partial:

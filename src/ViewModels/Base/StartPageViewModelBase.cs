@@ -155,8 +155,11 @@ namespace GALMEZA.UI.Wpf.ViewModels.Base
             }
             catch (Exception e)
             {
-                // Any failure here is only logged.
+                // A failure is logged, and the page keeps the items read so far (none when the file
+                // could not be read) with a view over them, unpruned.
                 Serilog.Log.Error(e, "Unable to load recent items.");
+                RecentItems ??= new List<RecentItem>();
+                CreateListView(RecentItems);
             }
         }
 
