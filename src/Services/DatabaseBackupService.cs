@@ -80,8 +80,6 @@ public class DatabaseBackupService : BindableBase, IBackupService {
             return;
         }
 
-        var dialogService = _dialogServiceWrapper;
-
         var dialogParams = new DialogRaiseParameters(Properties.Resource.WorkingTitle, title);
 
 
@@ -89,7 +87,7 @@ public class DatabaseBackupService : BindableBase, IBackupService {
         parameters.Add("path", filePath);
         parameters.Add("export", option);
         parameters.Add("connection", _connectionData);
-        var resultParameters = await dialogService.RaiseProgressAsync(
+        var resultParameters = await _dialogServiceWrapper.RaiseProgressAsync(
             dialogParams,
             progReporter,
             ApplyDBOperationAndEvents,

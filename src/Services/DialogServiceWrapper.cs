@@ -59,21 +59,17 @@ namespace GALMEZA.UI.Wpf.Services
 
         public DialogInteractionResult RaiseSettings(Type selectedType = null)
         {
-            DialogInteractionResult ret = RaiseAndSendObject(SupportedDialogs.Settings, 
+            return RaiseAndSendObject(SupportedDialogs.Settings, 
                 new DialogRaiseParameters(Properties.Resource.Settings, "")
                 , selectedType);
-
-            return ret;
         }
 
 
         public DialogInteractionResult RunProcessDialog(string title, ProcessDialogOptions processDialogOptions)
         {
-            DialogInteractionResult ret = RaiseAndSendObject(SupportedDialogs.Process,
+            return RaiseAndSendObject(SupportedDialogs.Process,
                 new DialogRaiseParameters(title, "")
                 , processDialogOptions);
-
-            return ret;
         }
 
         public void ShowExceptionSimple(DialogRaiseParameters parameters, Exception ex)
@@ -82,22 +78,18 @@ namespace GALMEZA.UI.Wpf.Services
             // from the parameters.
             string dialogName = _dialogNames[SupportedDialogs.Exception];
 
-            DialogRaiseParameters raiseParams = parameters;
-
             var dialogParameters = new DialogParameters();
             dialogParameters.Add(DialogParameterStrings.TitleParamName, parameters.Title);
             dialogParameters.Add(DialogParameterStrings.MessageParamName, parameters.Message);
             dialogParameters.Add(DialogParameterStrings.ExceptionMessage, ex.Message);
             dialogParameters.Add(DialogParameterStrings.ExceptionObject, ex);
 
-            CreateDialog(dialogName, raiseParams, dialogParameters);
+            CreateDialog(dialogName, parameters, dialogParameters);
         }
 
         public void ShowError(DialogRaiseParameters parameters, string details = "")
         {
             string dialogName = _dialogNames[SupportedDialogs.Exception];
-
-            DialogRaiseParameters raiseParams = parameters;
 
             var dialogParameters = new DialogParameters();
             dialogParameters.Add(DialogParameterStrings.TitleParamName, parameters.Title);
@@ -106,7 +98,7 @@ namespace GALMEZA.UI.Wpf.Services
             // passed, so the dialog has only text to show.
             dialogParameters.Add(DialogParameterStrings.ExceptionMessage, details);
 
-            CreateDialog(dialogName, raiseParams, dialogParameters);
+            CreateDialog(dialogName, parameters, dialogParameters);
         }
 
         public void AlertUser(DialogRaiseParameters parameters)
@@ -120,8 +112,6 @@ namespace GALMEZA.UI.Wpf.Services
         {
             string dialogName = _dialogNames[SupportedDialogs.AskYesNoCancel];
 
-            DialogRaiseParameters raiseParams = parameters;
-
             var dialogParameters = new DialogParameters();
             dialogParameters.Add(DialogParameterStrings.TitleParamName, parameters.Title);
             dialogParameters.Add(DialogParameterStrings.MessageParamName, parameters.Message);
@@ -129,7 +119,7 @@ namespace GALMEZA.UI.Wpf.Services
             dialogParameters.Add(DialogParameterStrings.ShowNoParamName, showNo);
             dialogParameters.Add(DialogParameterStrings.ShowCancelParamName, showCancel);
 
-            return CreateDialog(dialogName, raiseParams, dialogParameters);
+            return CreateDialog(dialogName, parameters, dialogParameters);
         }
 
         public DialogInteractionResult RaiseEnumerableSelection<T>(
@@ -138,17 +128,16 @@ namespace GALMEZA.UI.Wpf.Services
             bool multipleSelection = false)
         {
             string dialogName = _dialogNames[SupportedDialogs.EnumerableSelection];
-            DialogRaiseParameters raiseParams = parameters;
 
             var dialogParameters = new DialogParameters();
-            dialogParameters.Add(DialogParameterStrings.TitleParamName, raiseParams.Title);
-            dialogParameters.Add(DialogParameterStrings.MessageParamName, raiseParams.Message);
+            dialogParameters.Add(DialogParameterStrings.TitleParamName, parameters.Title);
+            dialogParameters.Add(DialogParameterStrings.MessageParamName, parameters.Message);
             // Cast<object> hands the dialog a lazily evaluated sequence, so the source is enumerated
             // when the dialog reads it, not here.
             dialogParameters.Add(DialogParameterStrings.ListParamName, items.Cast<object>());
             dialogParameters.Add(DialogParameterStrings.MultipleSelectionParamName, multipleSelection);
 
-            return CreateDialog(dialogName, raiseParams, dialogParameters);
+            return CreateDialog(dialogName, parameters, dialogParameters);
         }
 
         public async Task<ProgressTaskParameters> RaiseProgressAsync(DialogRaiseParameters parameters,
@@ -222,40 +211,34 @@ namespace GALMEZA.UI.Wpf.Services
         /// </summary>
         private DialogInteractionResult RaiseProgress(DialogRaiseParameters parameters,
                                                       IProgressReporter reporter,
-                                                      CancellationTokenSource token)
+                                                      CancellationTokenSource cancellationTokenSource)
         {
             string dialogName = _dialogNames[SupportedDialogs.TaskDialog];
-
-            DialogRaiseParameters raiseParams = parameters;
 
             var dialogParameters = new DialogParameters();
             dialogParameters.Add(DialogParameterStrings.TitleParamName, parameters.Title);
             dialogParameters.Add(DialogParameterStrings.MessageParamName, parameters.Message);
             dialogParameters.Add(DialogParameterStrings.ReporterParamName, reporter);
-            dialogParameters.Add(DialogParameterStrings.CancelTokenSourceParamName, token);
+            dialogParameters.Add(DialogParameterStrings.CancelTokenSourceParamName, cancellationTokenSource);
 
-            return CreateDialog(dialogName, raiseParams, dialogParameters);
+            return CreateDialog(dialogName, parameters, dialogParameters);
         }
 
         public DialogInteractionResult RaiseUserTextInput(DialogRaiseParameters parameters, InputValidationRule rule = InputValidationRule.None)
         {
             string dialogName = _dialogNames[SupportedDialogs.Input];
 
-            DialogRaiseParameters raiseParams = parameters;
-
             var dialogParameters = new DialogParameters();
             dialogParameters.Add(DialogParameterStrings.TitleParamName, parameters.Title);
             dialogParameters.Add(DialogParameterStrings.MessageParamName, parameters.Message);
             dialogParameters.Add(DialogParameterStrings.ValidationRuleParamName, rule);
 
-            return CreateDialog(dialogName, raiseParams, dialogParameters);
+            return CreateDialog(dialogName, parameters, dialogParameters);
         }
 
         public DialogInteractionResult RaiseUserOptionInput(DialogRaiseParameters parameters, IEnumerable<ObjectWrapperModel> items, ObjectWrapperModel selectedItem)
         {
             string dialogName = _dialogNames[SupportedDialogs.Option];
-
-            DialogRaiseParameters raiseParams = parameters;
 
             var dialogParameters = new DialogParameters();
             dialogParameters.Add(DialogParameterStrings.TitleParamName, parameters.Title);
@@ -263,7 +246,7 @@ namespace GALMEZA.UI.Wpf.Services
             dialogParameters.Add(DialogParameterStrings.ListParamName, items);
             dialogParameters.Add(DialogParameterStrings.SelectedItemParamName, selectedItem);            
 
-            return CreateDialog(dialogName, raiseParams, dialogParameters);
+            return CreateDialog(dialogName, parameters, dialogParameters);
         }
 
         /// <summary>
@@ -274,23 +257,19 @@ namespace GALMEZA.UI.Wpf.Services
         {
             string dialogName = _dialogNames[SupportedDialogs.AutoClosing];
 
-            DialogRaiseParameters raiseParams = parameters;
-
             var dialogParameters = new DialogParameters();
             dialogParameters.Add(DialogParameterStrings.TitleParamName, parameters.Title);
             dialogParameters.Add(DialogParameterStrings.MessageParamName, parameters.Message);
             dialogParameters.Add(DialogParameterStrings.TimeoutParamName, timeout);            
 
-            return CreateDialog(dialogName, raiseParams, dialogParameters);
+            return CreateDialog(dialogName, parameters, dialogParameters);
         }
 
         public DialogInteractionResult RaiseUnsavedChanges(DialogRaiseParameters parameters)
         {
             string dialogName = _dialogNames[SupportedDialogs.UnsavedChanges];
 
-            DialogRaiseParameters raiseParams = parameters;
-
-            return CreateDialog(dialogName, raiseParams);
+            return CreateDialog(dialogName, parameters);
         }
 
         /// <summary>
@@ -317,14 +296,12 @@ namespace GALMEZA.UI.Wpf.Services
         {
             string dialogName = _dialogNames[SupportedDialogs.NameDescription];
 
-            DialogRaiseParameters raiseParams = parameters;
-
             var dialogParameters = new DialogParameters();
             dialogParameters.Add(DialogParameterStrings.TitleParamName, parameters.Title);
             dialogParameters.Add(DialogParameterStrings.MessageParamName, parameters.Message);
             dialogParameters.Add(DialogParameterStrings.NameDescriptionOptions, options);
 
-            DialogInteractionResult resultInter = CreateDialog(dialogName, raiseParams, dialogParameters);
+            DialogInteractionResult resultInter = CreateDialog(dialogName, parameters, dialogParameters);
 
             // Throws NullReferenceException when no callback ran, for example after a failed open,
             // because DialogResult is then null.
@@ -351,16 +328,13 @@ namespace GALMEZA.UI.Wpf.Services
         /// </summary>
         public DialogInteractionResult RaiseAndSendObject(string customName, DialogRaiseParameters parameters, object obj)
         {
-            var dName = customName;
-
-            DialogRaiseParameters raiseParams = parameters;
 
             var dialogParameters = new DialogParameters();
             dialogParameters.Add(DialogParameterStrings.TitleParamName, parameters.Title);
             dialogParameters.Add(DialogParameterStrings.MessageParamName, parameters.Message);
             dialogParameters.Add(DialogParameterStrings.ObjectParamName, obj);
 
-            return CreateDialog(dName, raiseParams, dialogParameters);
+            return CreateDialog(customName, parameters, dialogParameters);
         }
 
         /// <summary>
@@ -419,17 +393,13 @@ namespace GALMEZA.UI.Wpf.Services
                 Serilog.Log.Error(ex, "Cannot create dialog");
             }
 
-            var res1 = res;
             // Only OK and Yes count as accepted.
-            var res2 = res == ButtonResult.OK || res == ButtonResult.Yes;
-            var res3 = dialogResult;
-
-            return new DialogInteractionResult(res1, res2, res3);
+            return new DialogInteractionResult(res, res == ButtonResult.OK || res == ButtonResult.Yes, dialogResult);
         }
 
         public static T GetPassedObject<T>(IDialogParameters parameters)
         {
-            return (T)parameters.GetValue<T>(DialogParameterStrings.ObjectParamName);
+            return parameters.GetValue<T>(DialogParameterStrings.ObjectParamName);
         }
 
         /// <summary>
@@ -517,7 +487,7 @@ namespace GALMEZA.UI.Wpf.Services
 
         private static OpenFileDialog GetDialog(string title, bool multiselect, bool checkFileExists, bool checkPathExists)
         {
-            var openFileDialog = new OpenFileDialog
+            return new OpenFileDialog
             {
                 Title = title,
                 ValidateNames = true,
@@ -525,7 +495,6 @@ namespace GALMEZA.UI.Wpf.Services
                 CheckFileExists = checkFileExists,
                 Multiselect = multiselect
             };
-            return openFileDialog;
         }
 
 

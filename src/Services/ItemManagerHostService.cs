@@ -51,7 +51,7 @@ public class ItemManagerHostService : IItemManagerHostService
 
     public async Task RefreshItem(Type type)
     {
-        var mgt = await GetManager(type);
-        if (mgt != null) await mgt.ReloadItems();
+        var manager = await GetManager(type);
+        if (manager != null) await manager.ReloadItems();
     }
 }

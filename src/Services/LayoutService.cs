@@ -73,7 +73,7 @@ public class LayoutService : ILayoutService
 
     public string GetViewKeyword(KnownViewTypes viewType)
     {
-        var viewName = viewType switch
+        return viewType switch
         {
             KnownViewTypes.ScriptEditor => ViewKeywords.ScriptViewName,
             KnownViewTypes.DataTable => ViewKeywords.DataTableViewName,
@@ -84,7 +84,6 @@ public class LayoutService : ILayoutService
             KnownViewTypes.LightingSceneDocument => ViewKeywords.VisionLightingScene,
             _ => string.Empty
         };
-        return viewName;
     }
 
     public void AddNavigatableContentId(string identifier, string docViewName, Type type = null)
@@ -105,8 +104,8 @@ public class LayoutService : ILayoutService
             KnownViewTypes.VsDocument => ViewKeywords.VisionScriptViewName,
 
             KnownViewTypes.LightingControllerDocument => ViewKeywords.VisionLightingController,
-            KnownViewTypes.LightingPatternDocument => "PatternDocument",
-            KnownViewTypes.LightingSceneDocument => "SceneDocument",
+            KnownViewTypes.LightingPatternDocument => ViewKeywords.VisionLightingPattern,
+            KnownViewTypes.LightingSceneDocument => ViewKeywords.VisionLightingScene,
             _ => viewName
         };
 
@@ -309,8 +308,8 @@ public class LayoutService : ILayoutService
 
     private void LoadSettingsLayout()
     {
-        var layout = AppDataPath.GetFilename(DefaultDockingFileName);
-        LoadLayout(layout);
+        var fileName = AppDataPath.GetFilename(DefaultDockingFileName);
+        LoadLayout(fileName);
     }
 
     public void LoadLayout(string path)

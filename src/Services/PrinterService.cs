@@ -19,7 +19,7 @@ namespace GALMEZA.UI.Wpf.Services
         /// WPF measures in device-independent units of 1/96 inch, so settings in inches are scaled
         /// by this; an 8.5 inch paper width becomes 816 units.
         /// </summary>
-        private const double DeviceDependentUnit = 96d;
+        private const double DeviceIndependentUnitsPerInch = 96d;
 
         public PrinterService()
         {
@@ -54,7 +54,7 @@ namespace GALMEZA.UI.Wpf.Services
                 var pd = new PrintDialog();
                 // ColumnWidth equals the page width so the text flows in one column instead of
                 // being split into several.
-                FlowDocument document = new FlowDocument { Name = "galmeZaFlowDoc", TextAlignment = TextAlignment.Justify, ColumnWidth = printSettings.PaperWidth * DeviceDependentUnit, PageWidth = printSettings.PaperWidth * DeviceDependentUnit, PageHeight = printSettings.PaperHeight * DeviceDependentUnit }; 
+                FlowDocument document = new FlowDocument { Name = "galmeZaFlowDoc", TextAlignment = TextAlignment.Justify, ColumnWidth = printSettings.PaperWidth * DeviceIndependentUnitsPerInch, PageWidth = printSettings.PaperWidth * DeviceIndependentUnitsPerInch, PageHeight = printSettings.PaperHeight * DeviceIndependentUnitsPerInch }; 
                 document.PagePadding = GenerateThickness(printSettings.Margins);
                 var sec = new Section() { Margin = new Thickness(0), Padding = new Thickness(0) };
                 var par = new Paragraph() { TextIndent = 0, Margin = new Thickness(0), Padding = new Thickness(0), FontSize = printSettings.FontSize, TextAlignment = TextAlignment.Left, FontFamily= new FontFamily(printSettings.Font) };
@@ -82,8 +82,8 @@ namespace GALMEZA.UI.Wpf.Services
             {
                 throw new InvalidOperationException("More or less than four (4) printing margins specified.");
             }
-            var doubled = split.Select(m => m.Parse<double>()).ToList();
-            return new Thickness(doubled[0], doubled[1], doubled[2], doubled[3]);
+            var margins = split.Select(m => m.Parse<double>()).ToList();
+            return new Thickness(margins[0], margins[1], margins[2], margins[3]);
         }
 
     }

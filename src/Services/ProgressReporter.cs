@@ -45,11 +45,11 @@ namespace GALMEZA.UI.Wpf.Services
         /// Percentage is the count scaled to 0..100 with integer division; 37 of Max 200 shows
         /// "message 37/200" and 18. Max of zero throws DivideByZeroException.
         /// </summary>
-        public void DeterminateAuto(string message, int percentage)
+        public void DeterminateAuto(string message, int count)
         {
             IsIndeterminate = false;
-            StatusMessage = $"{message} {percentage}/{Max}";
-            Percentage = (percentage * 100) / Max;
+            StatusMessage = $"{message} {count}/{Max}";
+            Percentage = (count * 100) / Max;
         }
 
         public void Indeterminate(string message)

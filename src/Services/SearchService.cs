@@ -55,11 +55,10 @@ namespace GALMEZA.UI.Wpf.Services
             {
                 throw new ArgumentNullException(nameof(provider));
             }
-            var dictionary = _searchProviders;
             var success = false;
             while (!success)
             {
-                success = dictionary.TryAdd(priority++, provider);
+                success = _searchProviders.TryAdd(priority++, provider);
             }
         }
 

@@ -74,7 +74,7 @@ namespace GALMEZA.UI.Wpf.Services
             // The keyword is checked before the int.MinValue test, so an unknown keyword throws
             // even for a view that would be skipped. A ContentId without exactly one comma parses
             // to an empty keyword and throws here unless "" was registered.
-            if (!_keywordIdentifiers.TryGetValue(Keyword, out string? vmId))
+            if (!_keywordIdentifiers.TryGetValue(Keyword, out string? viewName))
             {
                 Log.Error("Keyword: {Keyword} extracted from content id: {ContentId} was not recognized as a navigatable view type", Keyword, args.Model.ContentId);
                 throw new InvalidOperationException();
@@ -89,7 +89,7 @@ namespace GALMEZA.UI.Wpf.Services
             }
 
             // Navigate by passing parameters
-            _regionManager.RequestNavigate(regionName, vmId, new NavigationParameters
+            _regionManager.RequestNavigate(regionName, viewName, new NavigationParameters
             {
                 { "openById", false },
                 { "title", args.Model.Title },
@@ -183,25 +183,22 @@ namespace GALMEZA.UI.Wpf.Services
         /// <exception cref="InvalidOperationException">Thrown if the known view type is not recognized.</exception>
         public void CloseKnownViewById(KnownViewTypes knownViewType, int id, string regionName)
         {
-            int iId = id;
-            string ireg = regionName;
-
             // Script and ExtensionForm share one document view, so closing either closes
             // ScriptDocument views with that id. A newly added KnownViewTypes value throws until
             // it is mapped here, and each mapped name must also be registered through
             // AddViewContentId.
             string viewName = knownViewType switch
             {
-                KnownViewTypes.ScriptViewModel or KnownViewTypes.ExtensionFormViewModel => "ScriptDocument",
-                KnownViewTypes.DataTableViewModel => "DataTableDocument",
-                KnownViewTypes.MethodViewModel => "MethodDocument",
-                KnownViewTypes.VisionScriptViewModel => "VisionScriptDocument",
-                KnownViewTypes.SceneViewModel => "SceneDocument",
+                KnownViewTypes.ScriptViewModel or KnownViewTypes.ExtensionFormViewModel => ViewKeywords.ScriptViewName,
+                KnownViewTypes.DataTableViewModel => ViewKeywords.DataTableViewName,
+                KnownViewTypes.MethodViewModel => ViewKeywords.MethodViewName,
+                KnownViewTypes.VisionScriptViewModel => ViewKeywords.VisionScriptViewName,
+                KnownViewTypes.SceneViewModel => ViewKeywords.VisionLightingScene,
                 KnownViewTypes.LightingControllerDocument => ViewKeywords.VisionLightingController,
                 KnownViewTypes.LightingPatternDocument => ViewKeywords.VisionLightingPattern,
                 _ => throw new InvalidOperationException("Unknown view type. Add in ViewNavigator.CloseKnownById")
             };
-            CloseViewById(iId, ireg, viewName);
+            CloseViewById(id, regionName, viewName);
         }
 
         /// <summary>
