@@ -42,10 +42,10 @@ namespace GALMEZA.UI.Wpf.ViewModels
       // CanClose becomes true only here, once the timeout has passed.
       CanClose = true;
       // Elapsed runs on a thread-pool thread, so the close is marshalled to the UI dispatcher.
-      Application.Current.Dispatcher.Invoke(new System.Action(() => 
+      Application.Current.Dispatcher.Invoke(() => 
       {
         Close(ButtonResult.None);
-      }));
+      });
     }
   }
 }

@@ -23,7 +23,7 @@ public class ChromaPresetEditDialogViewModel : DialogViewModelBase
     {
         // Every ChromaFXType value becomes a selectable effect type; new enum members appear
         // automatically.
-        ChromaFxs = Enum.GetValues(typeof(ChromaFXType)).Cast<ChromaFXType>().ToList<ChromaFXType>();
+        ChromaFxs = Enum.GetValues(typeof(ChromaFXType)).Cast<ChromaFXType>().ToList();
     }
 
     public override void OnDialogOpened(IDialogParameters parameters)

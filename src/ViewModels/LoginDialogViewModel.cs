@@ -11,7 +11,7 @@ public class LoginDialogViewModel : DialogViewModelBase
 {
     private ObservableCollection<ObjectWrapperModel> _userCol;
     private ObjectWrapperModel _selectedUser;
-    private string _UnsafePassword;
+    private string _unsafePassword;
 
     public ObservableCollection<ObjectWrapperModel> UserCol
     {
@@ -27,8 +27,8 @@ public class LoginDialogViewModel : DialogViewModelBase
 
     public string UnsafePassword
     {
-        get => _UnsafePassword;
-        set => SetProperty(ref _UnsafePassword, value);
+        get => _unsafePassword;
+        set => SetProperty(ref _unsafePassword, value);
     }
 
     public DelegateCommand LoginCommand { get; set; }
@@ -38,13 +38,13 @@ public class LoginDialogViewModel : DialogViewModelBase
     {
         Title = "User Login";
         UnsafePassword = string.Empty;
-        LoginCommand = new DelegateCommand(PrintPassword);
+        LoginCommand = new DelegateCommand(Login);
     }
 
     /// <summary>
     /// Closes with OK without passing back the selected user or the entered password.
     /// </summary>
-    private void PrintPassword()
+    private void Login()
     {
         Console.WriteLine("Password");
         Close(new DialogResult(ButtonResult.OK));

@@ -81,8 +81,7 @@ public class ProcessDialogViewModel : DialogViewModelBase
             Process.Kill();
             Process.WaitForExit();
             Options.ProcessCanceledHandler?.Invoke();
-            DialogResult dialogResult = new(buttonResult);
-            base.Close(dialogResult);
+            base.Close(new DialogResult(buttonResult));
         }
         catch (Exception e)
         {

@@ -22,14 +22,14 @@ public class ProgressDialogViewModel : DialogViewModelBase
 
     public ProgressDialogViewModel() : base("Progress", "")
     {
-        CancelCommand = new DelegateCommand(CancelStuff);
+        CancelCommand = new DelegateCommand(Cancel);
     }
 
-    private void CancelStuff()
+    private void Cancel()
     {
         if (Reporter is not { CanCancel: true })
             return;
-        token?.Cancel();
+        _cancellationTokenSource?.Cancel();
     }
 
     public override void OnDialogOpened(IDialogParameters parameters)
@@ -37,13 +37,13 @@ public class ProgressDialogViewModel : DialogViewModelBase
         base.OnDialogOpened(parameters);
         Reporter = parameters.GetValue<ProgressReporter>(DialogParameterStrings.ReporterParamName);
         Reporter.OnCompleted += Reporter_OnCompleted;
-        token = parameters.GetValue<CancellationTokenSource>(DialogParameterStrings.CancelTokenSourceParamName);
+        _cancellationTokenSource = parameters.GetValue<CancellationTokenSource>(DialogParameterStrings.CancelTokenSourceParamName);
         // The user may close only a cancellable operation. Completion sets CanClose itself before
         // closing.
         CanClose = Reporter.CanCancel;
     }
 
-    CancellationTokenSource token;
+    CancellationTokenSource _cancellationTokenSource;
 
     private void Reporter_OnCompleted()
     {

@@ -21,15 +21,15 @@ public class TaskDialogViewModel : DialogViewModelBase
 
     public TaskDialogViewModel() : base("Task", "")
     {
-        CancelCommand = new DelegateCommand(CancelStuff);
+        CancelCommand = new DelegateCommand(Cancel);
     }
 
-    private void CancelStuff()
+    private void Cancel()
     {
         // Cancels only when the reporter allows it and a token source was passed.
         if (Reporter is not { CanCancel: true })
             return;
-        token?.Cancel();
+        _cancellationTokenSource?.Cancel();
     }
 
     public override void OnDialogOpened(IDialogParameters parameters)
@@ -37,13 +37,13 @@ public class TaskDialogViewModel : DialogViewModelBase
         base.OnDialogOpened(parameters);
         Reporter = parameters.GetValue<ProgressReporter>(DialogParameterStrings.ReporterParamName);
         Reporter.OnCompleted += Reporter_OnCompleted;
-        token = parameters.GetValue<CancellationTokenSource>(DialogParameterStrings.CancelTokenSourceParamName);
+        _cancellationTokenSource = parameters.GetValue<CancellationTokenSource>(DialogParameterStrings.CancelTokenSourceParamName);
         // User closing is allowed only for a cancellable reporter.
         CanClose = Reporter.CanCancel;
         _openingContext = SynchronizationContext.Current;
     }
 
-    CancellationTokenSource token;
+    CancellationTokenSource _cancellationTokenSource;
     SynchronizationContext _openingContext;
 
     private void Reporter_OnCompleted()

@@ -273,8 +273,7 @@ namespace GALMEZA.UI.Wpf.ViewModels.Base
             if (!(obj is bool))
                 return;
 
-            bool val = (bool)obj;
-            SettingsManager.Instance.SetShowWelcomePageOnStartup(val);
+            SettingsManager.Instance.SetShowWelcomePageOnStartup((bool)obj);
             SettingsManager.Instance.Save();
         }
 
@@ -286,7 +285,7 @@ namespace GALMEZA.UI.Wpf.ViewModels.Base
 
             // Removing through the view removes from the shared RecentItems list, so the entry is
             // also gone from what Closed saves.
-            RecentItems2.Remove((RecentItem)obj);
+            RecentItems2.Remove(obj);
         }
 
         /// <summary>
@@ -311,16 +310,16 @@ namespace GALMEZA.UI.Wpf.ViewModels.Base
             // the loop; enumerating the live list would throw.
             foreach (var item in RecentItems.ToList())
             {
-                var x = GetItemFromContext(ctx, item.ViewKeyword, item.Id);
+                var entity = GetItemFromContext(ctx, item.ViewKeyword, item.Id);
                 // No matching entity in the database means the item was deleted, so it is dropped
                 // from the recents list. Otherwise its name is refreshed from the stored entity.
-                if (x == null)
+                if (entity == null)
                 {
                     RecentItems.Remove(item);
                 }
                 else
                 {
-                    item.Name = x.Name;
+                    item.Name = entity.Name;
                     item.CalculateTimeSort(now);
                 }
             }
@@ -390,8 +389,7 @@ namespace GALMEZA.UI.Wpf.ViewModels.Base
         {
             // The view's current item is the selection; with nothing selected this is not a
             // RecentItem and the method returns.
-            object selectedItem = RecentItems2.CurrentItem;
-            if (!(selectedItem is RecentItem itemToOpen))
+            if (!(RecentItems2.CurrentItem is RecentItem itemToOpen))
                 return;
 
             var mgr = await GetItemManagerAsync(itemToOpen.ViewKeyword);
