@@ -135,52 +135,52 @@ public class DataGridCellEditingLegacy
         string? data = "";
         switch (e)
         {
-            case DataGridBeginningEditEventArgs ee:
+            case DataGridBeginningEditEventArgs beginning:
             {
-                if (ee.EditingEventArgs != null && ee.EditingEventArgs.Source is TextBlock tbtarget)
+                if (beginning.EditingEventArgs != null && beginning.EditingEventArgs.Source is TextBlock tbtarget)
                 {
                     data = tbtarget.Text;
-                    item = ee.Row.Item;
+                    item = beginning.Row.Item;
                 }
-                else if (ee.EditingEventArgs != null
-                         && ee.EditingEventArgs.Source is ContentPresenter cpe)
+                else if (beginning.EditingEventArgs != null
+                         && beginning.EditingEventArgs.Source is ContentPresenter cpe)
                 {
                     data = cpe.Content.ToString();
                     item = cpe.Content;
                 }
-                else if (ee.EditingEventArgs != null)
+                else if (beginning.EditingEventArgs != null)
                 {
                     // Unrecognised sources are logged and the raw event args are passed as the
                     // item.
-                    Log.Error("item: {Args}", ee.EditingEventArgs);
-                    item = ee.EditingEventArgs;
+                    Log.Error("item: {Args}", beginning.EditingEventArgs);
+                    item = beginning.EditingEventArgs;
                 }
                 else
                 {
                     // Reached when editing was started without an input event; the cast throws if
                     // the cell content is not a ContentPresenter.
-                    var cpc = (ContentPresenter)ee.Column.GetCellContent(ee.Row); // get cell content
+                    var cpc = (ContentPresenter)beginning.Column.GetCellContent(beginning.Row); // get cell content
                     item = cpc.DataContext;
                     data = cpc.Content.ToString();
                 }
 
-                header = ee.Column.Header;
+                header = beginning.Column.Header;
                 break;
             }
-            case DataGridCellEditEndingEventArgs eee:
+            case DataGridCellEditEndingEventArgs ending:
             {
-                if (eee.EditingElement is TextBox tbtarget)
+                if (ending.EditingElement is TextBox tbtarget)
                 {
                     data = tbtarget.Text;
-                    item = eee.Row.Item;
+                    item = ending.Row.Item;
                 }
-                else if (eee.EditingElement is ContentPresenter cpe)
+                else if (ending.EditingElement is ContentPresenter cpe)
                 {
                     data = cpe.Content.ToString();
                     item = cpe.Content;
                 }
 
-                header = eee.Column.Header;
+                header = ending.Column.Header;
                 break;
             }
             default:

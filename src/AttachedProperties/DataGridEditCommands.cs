@@ -37,15 +37,14 @@ public class DataGridEditCommands
         }
 
         // Selected row
-        if (dataGrid.SelectedItem is not DataRowView sr)
+        if (dataGrid.SelectedItem is not DataRowView row)
             return null;
         // Selected column
-        var sc = dataGrid.Columns.IndexOf(dataGrid.CurrentCell.Column);
+        var columnIndex = dataGrid.Columns.IndexOf(dataGrid.CurrentCell.Column);
         // Current cell
-        var cu = sr.Row.ItemArray[sc];
+        var cellValue = row.Row.ItemArray[columnIndex];
         // Returns null when the cell value is not an IEditorItem.
-        var result = cu as IEditorItem;
-        return result;
+        return cellValue as IEditorItem;
     }
 
 
@@ -127,21 +126,21 @@ public class DataGridEditCommands
         }
 
         // Selected row
-        var sr = (DataRowView)e.Row.Item;
+        var row = (DataRowView)e.Row.Item;
         // Selected column
-        var sc = target.Columns.IndexOf(e.Column);
+        var columnIndex = target.Columns.IndexOf(e.Column);
         //Current cell
-        var cu = sr.Row.ItemArray[sc];
+        var cellValue = row.Row.ItemArray[columnIndex];
         // A cancelled edit goes only to the cancel command; the end-edit command is not run. The
         // cancel command wires the grid as the end command does, so it also fires on its own.
         if (e.EditAction == DataGridEditAction.Cancel)
         {
             var cmdCancel = GetCellEditCanceledCommand(target);
-            cmdCancel?.Execute(cu);
+            cmdCancel?.Execute(cellValue);
             return;
         }
 
         var cmd = GetCellEndEditCommand(target);
-        cmd?.Execute(cu);
+        cmd?.Execute(cellValue);
     }
 }

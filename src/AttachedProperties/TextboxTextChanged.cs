@@ -11,7 +11,7 @@ public class TextboxTextChanged
 {
 
     public static readonly DependencyProperty TextChangedCommandProperty =
-        DependencyProperty.RegisterAttached("TextChangedCommand", typeof(ICommand), typeof(TextboxTextChanged), new PropertyMetadata(null, OnRegister));
+        DependencyProperty.RegisterAttached("TextChangedCommand", typeof(ICommand), typeof(TextboxTextChanged), new PropertyMetadata(null, OnCommandChanged));
 
     public static readonly DependencyProperty CustomCommandParameterProperty =
             DependencyProperty.RegisterAttached("CustomCommandParameter", typeof(object), typeof(TextboxTextChanged), new PropertyMetadata(null));
@@ -36,7 +36,7 @@ public class TextboxTextChanged
         obj.SetValue(CustomCommandParameterProperty, value);
     }
 
-    private static void OnRegister(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    private static void OnCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
         if (d is TextBox tb)
         {
@@ -62,8 +62,7 @@ public class TextboxTextChanged
         }
         else
         {
-            var cp = GetCustomCommandParameter(tb);
-            cmd?.Execute(cp);
+            cmd?.Execute(GetCustomCommandParameter(tb));
         }
     }
 }

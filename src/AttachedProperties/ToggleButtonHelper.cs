@@ -26,29 +26,29 @@ public class ToggleButtonHelper
 
     private static void OnCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        if (d is not ToggleButton ton) { return; }
+        if (d is not ToggleButton toggleButton) { return; }
 
-        ton.Checked -= AssociatedObject_Checked;
-        ton.Checked += AssociatedObject_Checked;
-        ton.Unchecked -= AssociatedObject_Unchecked;
-        ton.Unchecked += AssociatedObject_Unchecked;
+        toggleButton.Checked -= ToggleButton_Checked;
+        toggleButton.Checked += ToggleButton_Checked;
+        toggleButton.Unchecked -= ToggleButton_Unchecked;
+        toggleButton.Unchecked += ToggleButton_Unchecked;
     }
 
-    private static void AssociatedObject_Unchecked(object sender, RoutedEventArgs e)
+    private static void ToggleButton_Unchecked(object sender, RoutedEventArgs e)
     {
         InvokeCommand(sender);
     }
 
-    private static void AssociatedObject_Checked(object sender, RoutedEventArgs e)
+    private static void ToggleButton_Checked(object sender, RoutedEventArgs e)
     {
         InvokeCommand(sender);
     }
 
     private static void InvokeCommand(object sender)
     {
-        if (sender is not ToggleButton ton) { return; }
+        if (sender is not ToggleButton toggleButton) { return; }
 
-        ICommand? cmd = GetOnStateChangedCommand(ton);
+        ICommand? cmd = GetOnStateChangedCommand(toggleButton);
 
         cmd?.Execute(null);
     }

@@ -83,12 +83,12 @@ namespace GALMEZA.UI.Wpf.Behaviors
 
             // Only the first match is highlighted. For example, "Hello World" searched with "wor"
             // gives index 6 and the runs "Hello ", "Wor" and "ld".
-            var matchText = fullText.IndexOf(search, StringComparison.InvariantCultureIgnoreCase);
-            var preText = fullText.Substring(0, matchText);
+            var matchIndex = fullText.IndexOf(search, StringComparison.InvariantCultureIgnoreCase);
+            var preText = fullText.Substring(0, matchIndex);
             // The match is cut from fullText, so it keeps the label's own casing rather than the
             // search term's.
-            var matchTextValue = fullText.Substring(matchText, search.Length);
-            var postText = fullText.Substring(matchText + search.Length);
+            var matchTextValue = fullText.Substring(matchIndex, search.Length);
+            var postText = fullText.Substring(matchIndex + search.Length);
 
             Run runPre = new Run(preText);
 

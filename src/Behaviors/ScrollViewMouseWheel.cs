@@ -13,18 +13,18 @@ namespace GALMEZA.UI.Wpf.Behaviors
             base.OnAttached();
             // Handling the wheel here stops inner controls from consuming it, so the viewer
             // scrolls even over them.
-            AssociatedObject.PreviewMouseWheel += Scrollable;
+            AssociatedObject.PreviewMouseWheel += AssociatedObject_PreviewMouseWheel;
         }
 
         protected override void OnDetaching()
         {
             base.OnDetaching();
-            AssociatedObject.PreviewMouseWheel -= Scrollable;
+            AssociatedObject.PreviewMouseWheel -= AssociatedObject_PreviewMouseWheel;
         }
 
         #endregion
 
-        private void Scrollable(object sender, MouseWheelEventArgs e)
+        private void AssociatedObject_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
         {
             if (sender is ScrollViewer scrollViewer)
             {
