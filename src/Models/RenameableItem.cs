@@ -1,7 +1,6 @@
 using InplaceEditBoxLib.Events;
 using GALMEZA.CommonModels.Interfaces;
 using Prism.Mvvm;
-using System.Windows.Media.Imaging;
 using UserNotification.Events;
 using InplaceEditBoxLib.Interfaces;
 using UserNotification.Interfaces;
@@ -80,7 +79,7 @@ namespace GALMEZA.UI.Wpf.Models
         public void ShowMessage(string title, string message)
         {
             // The notification carries no image.
-            ShowNotificationMessage?.Invoke(this, new ShowNotificationEvent(title, message, (BitmapImage)null));
+            ShowNotificationMessage?.Invoke(this, new ShowNotificationEvent(title, message, null));
         }
     }
 }

@@ -102,7 +102,6 @@ namespace GALMEZA.UI.Wpf.Views
       // Items are the level names in enum order. Serilog's LogEventLevel runs 0 (Verbose) to 5
       // (Fatal), so indexing by (int)persistedLogLevel selects the saved level.
       var levels = ((LogEventLevel[])Enum.GetValues(typeof(LogEventLevel)))
-        .Cast<LogEventLevel>()
         .Select(x => x.ToString()).ToList();
 
       LevelCombobox.ItemsSource = levels;
@@ -137,7 +136,7 @@ namespace GALMEZA.UI.Wpf.Views
       _ready = false;
       if (clearLog)
       {
-        LogTextbox.Document.Blocks.Clear(); //use this method instead of LogTextBox.Document = new EditorDocument(); for performance
+        LogTextbox.Document.Blocks.Clear(); //use this method instead of LogTextBox.Document = new FlowDocument(); for performance
       }
 
       // The previous logger is flushed and its sinks released before the new one opens them.
@@ -156,7 +155,7 @@ namespace GALMEZA.UI.Wpf.Views
       _ready = true;
     }
 
-    private void OnClear_Click(object sender, RoutedEventArgs e) => LogTextbox.Document.Blocks.Clear(); //use this method instead of LogTextBox.Document = new EditorDocument(); for performance
+    private void OnClear_Click(object sender, RoutedEventArgs e) => LogTextbox.Document.Blocks.Clear(); //use this method instead of LogTextBox.Document = new FlowDocument(); for performance
 
     private void LevelCombobox_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {

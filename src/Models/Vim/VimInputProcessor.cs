@@ -47,8 +47,7 @@ public sealed class VimInputProcessor(IVimCommandService commands, TimeSpan? tim
                 // while the command runs start a new sequence.
                 var matched = Buffer;
                 Clear();
-                var ok = await Commands.ExecuteAsync(matched);
-                return ok;
+                return await Commands.ExecuteAsync(matched);
             // Partial still returns true so the key counts as consumed while the buffer waits.
             case VimMatch.Partial:
                 return true;
