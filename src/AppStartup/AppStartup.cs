@@ -56,14 +56,14 @@ public class AppStartup
 
     public static void AppSessionEndingHandler(IContainerProvider containerProvider, object sender, SessionEndingCancelEventArgs e)
     {
-        DocumentHostService CustomLayoutHostService = containerProvider.Resolve<DocumentHostService>();
-        if (CustomLayoutHostService is null)
+        DocumentHostService documentHostService = containerProvider.Resolve<DocumentHostService>();
+        if (documentHostService is null)
         {
             return;
         }
 
         // Cancels the session end when AskSaveAll returns false.
-        e.Cancel = !CustomLayoutHostService.AskSaveAll(string.Empty);
+        e.Cancel = !documentHostService.AskSaveAll(string.Empty);
     }
 
     public static void InitializeAppSettingsManager()

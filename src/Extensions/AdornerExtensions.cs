@@ -15,19 +15,19 @@ public static class AdornerExtensions
     /// </summary>
     public static void ClearAdorners(this FrameworkElement frameworkElement)
     {
-        AdornerLayer AdornerLayer = AdornerLayer.GetAdornerLayer(frameworkElement);
-        if (AdornerLayer is null)
+        AdornerLayer adornerLayer = AdornerLayer.GetAdornerLayer(frameworkElement);
+        if (adornerLayer is null)
         {
             return;
         }
 
-        Clear(AdornerLayer, frameworkElement);
+        Clear(adornerLayer, frameworkElement);
     }
 
-    private static void Clear(AdornerLayer AdornerLayer, FrameworkElement frameworkElement)
+    private static void Clear(AdornerLayer adornerLayer, FrameworkElement frameworkElement)
     {
         // GetAdorners returns null rather than an empty array when the element has no adorners.
-        Adorner[] adorners = AdornerLayer.GetAdorners(frameworkElement);
+        Adorner[] adorners = adornerLayer.GetAdorners(frameworkElement);
         if (adorners is null)
         {
             return;
@@ -35,7 +35,7 @@ public static class AdornerExtensions
 
         foreach (Adorner adorner in adorners)
         {
-            AdornerLayer.Remove(adorner);
+            adornerLayer.Remove(adorner);
         }
     }
 }

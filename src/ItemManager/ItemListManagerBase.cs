@@ -155,7 +155,7 @@ namespace GALMEZA.UI.Wpf.ItemManager
         {
             if (SelectedItem == null)
                 return;
-            var ctx = SelectedItem?.Context as IKeyData;
+            IKeyData ctx = SelectedItem?.Context;
             if (ctx == null)
             {
                 Log.Debug($"Cannot open a {nameof(IKeyData)}, object was null");
@@ -250,7 +250,7 @@ namespace GALMEZA.UI.Wpf.ItemManager
                     if (HasDocument)
                         CloseItem(item.Context);
                 }
-                await Task.Run(async () => await OnItemDeleted(await Task.Run(() => deletedItems.Select(x => x.Context).Cast<TItem>())));
+                await Task.Run(async () => await OnItemDeleted(await Task.Run(() => deletedItems.Select(x => x.Context))));
 
             }
             catch (Exception e)
@@ -283,8 +283,7 @@ namespace GALMEZA.UI.Wpf.ItemManager
                     Log.Error("Could not get item of type {@Type} with id {@Id} from new database context.", typeof(TItem).Name, renameable.Context.Id);
                     continue;
                 }
-                var r = await ctx.DeleteItem(dbItem);
-                success &= r;
+                success &= await ctx.DeleteItem(dbItem);
             }
             await ctx.SaveChangesAsync(CancellationToken.None);
             return success;
@@ -298,7 +297,7 @@ namespace GALMEZA.UI.Wpf.ItemManager
         {
             var items = new List<RenameableItem<TItem>>();
 
-            var t = Task.Run(() =>
+            await Task.Run(() =>
             {
                 foreach (var o in list)
                 {
@@ -310,7 +309,6 @@ namespace GALMEZA.UI.Wpf.ItemManager
                     items.Add(new RenameableItem<TItem>(item) { IsReadOnly = InmutableItems.Contains(item.Name) });
                 }
             });
-            await t;
 
             Searcher.Load(items, new SortDescription(propertyName, listSortDirection), null, SelectionChanged);
         }

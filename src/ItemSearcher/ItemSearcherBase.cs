@@ -334,8 +334,7 @@ namespace GALMEZA.UI.Wpf.ItemSearcher
         {
             if (!Enabled)
                 return;
-            var isReady = await PrepareSearch();
-            if (!isReady) 
+            if (!await PrepareSearch()) 
                 return;
 
             IEnumerable<ISearchableItem> filtered = null;

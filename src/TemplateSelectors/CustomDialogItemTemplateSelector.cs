@@ -7,11 +7,11 @@ namespace GALMEZA.UI.Wpf.TemplateSelectors;
 
 public class CustomDialogItemTemplateSelector : DataTemplateSelector {
     public override DataTemplate SelectTemplate(object item, DependencyObject container) {
-        if (item is not ICustomDialogItem stackPanelItem) {
+        if (item is not ICustomDialogItem dialogItem) {
             return base.SelectTemplate(item, container);
         }
 
-        var result = stackPanelItem.ItemType switch {
+        return dialogItem.ItemType switch {
             CustomDialogItemType.ToggleSwitch => ToggleSwitchTemplate,
             CustomDialogItemType.CheckBox => CheckBoxTemplate,
             CustomDialogItemType.TextBox => TextBoxTemplate,
@@ -20,7 +20,6 @@ public class CustomDialogItemTemplateSelector : DataTemplateSelector {
             CustomDialogItemType.Label => LabelTemplate,
             _ => base.SelectTemplate(item, container),
         };
-        return result;
     }
 
     public DataTemplate? ToggleSwitchTemplate {

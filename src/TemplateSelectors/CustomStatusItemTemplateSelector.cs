@@ -8,11 +8,11 @@ namespace GALMEZA.UI.Wpf.TemplateSelectors;
 
 public class CustomStatusItemTemplateSelector : DataTemplateSelector {
     public override DataTemplate? SelectTemplate(object item, DependencyObject container) {
-        if (item is not ICustomStatusItem stackPanelItem) {
+        if (item is not ICustomStatusItem statusItem) {
             return base.SelectTemplate(item, container);
         }
 
-        return stackPanelItem.ItemType switch {
+        return statusItem.ItemType switch {
             CustomStatusItemType.IconLabel => this.IconLabelTemplate,
             _ => this.SeparatorTemplate,
         };

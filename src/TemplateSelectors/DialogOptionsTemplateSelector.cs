@@ -8,12 +8,10 @@ namespace GALMEZA.UI.Wpf.TemplateSelectors;
 public class DialogOptionsTemplateSelector : DataTemplateSelector {
     public override DataTemplate? SelectTemplate(object item, DependencyObject container) {
         var element = container as FrameworkElement;
-        if (item is not ICustomDialogOption parameters) {
+        if (item is not ICustomDialogOption option) {
             return base.SelectTemplate(item, container);
         }
 
-        var template = element!.FindResource(parameters.TemplateName) as DataTemplate;
-
-        return template;
+        return element!.FindResource(option.TemplateName) as DataTemplate;
     }
 }

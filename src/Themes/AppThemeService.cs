@@ -247,11 +247,11 @@ public class ThemeService
     private static void UpdateMahApps(string themeName, Color accent)
     {
         // ControlzEx only knows light and dark bases, so Blue and any unknown name map to Light.
-        string themeLight =  string.Compare(themeName, DarkThemeName, StringComparison.Ordinal) == 0?
+        string baseThemeName =  string.Compare(themeName, DarkThemeName, StringComparison.Ordinal) == 0?
                                     DarkThemeName: LightThemeName;
 
-        ControlzEx.Theming.ThemeManager.Current.AddTheme(ControlzEx.Theming.RuntimeThemeGenerator.Current.GenerateRuntimeTheme(themeLight, accent));
-        ControlzEx.Theming.ThemeManager.Current.ChangeTheme(System.Windows.Application.Current, ControlzEx.Theming.ThemeManager.Current.AddTheme(ControlzEx.Theming.RuntimeThemeGenerator.Current.GenerateRuntimeTheme(themeLight, accent)));
+        ControlzEx.Theming.ThemeManager.Current.AddTheme(ControlzEx.Theming.RuntimeThemeGenerator.Current.GenerateRuntimeTheme(baseThemeName, accent));
+        ControlzEx.Theming.ThemeManager.Current.ChangeTheme(System.Windows.Application.Current, ControlzEx.Theming.ThemeManager.Current.AddTheme(ControlzEx.Theming.RuntimeThemeGenerator.Current.GenerateRuntimeTheme(baseThemeName, accent)));
     }
 
     public string GetCurrentTheme()

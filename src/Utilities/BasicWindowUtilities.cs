@@ -14,7 +14,7 @@ namespace GALMEZA.UI.Wpf.Utilities
 
             // Invoke runs on the UI thread and blocks the caller until it finishes, so any thread
             // may call this.
-            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
+            System.Windows.Application.Current.Dispatcher.Invoke(() =>
             {
                 window.Activate();
                 window.BringIntoView();
@@ -24,7 +24,7 @@ namespace GALMEZA.UI.Wpf.Utilities
                 {
                     System.Windows.SystemCommands.RestoreWindow(window);
                 }
-            }));
+            });
         }
     }
 }

@@ -90,7 +90,7 @@ namespace GALMEZA.UI.Wpf.Validation
 
     public class TraillingSpaceValidationRule : ValidationRule
     {
-        private Regex TraillingSpaceRegex = new Regex(@"\s+$", RegexOptions.Compiled);
+        private Regex TrailingSpaceRegex = new Regex(@"\s+$", RegexOptions.Compiled);
         
         public TraillingSpaceValidationRule()
         { }
@@ -102,7 +102,7 @@ namespace GALMEZA.UI.Wpf.Validation
 
             // Any trailing whitespace fails, including tabs and line breaks, as in "abc ". Leading
             // whitespace is not checked.
-            if (TraillingSpaceRegex.IsMatch(str))
+            if (TrailingSpaceRegex.IsMatch(str))
             {
                 return new ValidationResult(false, Resource.ValidationTrailingSpace);
             }

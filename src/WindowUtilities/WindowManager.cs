@@ -85,10 +85,10 @@ namespace GALMEZA.UI.Wpf.WindowUtilities
             Window = null;
             try {
                 OnClosed?.Invoke();
-            }catch(Exception t) {
+            }catch(Exception ex) {
                 // Callback exceptions are logged, not rethrown, so they do not escape the Closed
                 // event.
-                Log.Error(t, "Unable to invoke user action");
+                Log.Error(ex, "Unable to invoke user action");
             }
         }
     }

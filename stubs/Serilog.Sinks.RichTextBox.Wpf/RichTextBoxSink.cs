@@ -29,7 +29,7 @@ namespace Serilog
 
     internal class RichTextBoxSink : ILogEventSink
     {
-        private static readonly BrushConverter Brushes = new();
+        private static readonly BrushConverter ColourConverter = new();
         private readonly System.Windows.Controls.RichTextBox _richTextBox;
         private readonly RichTextBoxConsoleTheme _theme;
         /// <summary>
@@ -78,9 +78,9 @@ namespace Serilog
                     if (_theme != null && _theme.Styles.TryGetValue(style, out var colours))
                     {
                         if (colours.Foreground != null)
-                            run.Foreground = (Brush)Brushes.ConvertFromString(colours.Foreground);
+                            run.Foreground = (Brush)ColourConverter.ConvertFromString(colours.Foreground);
                         if (colours.Background != null)
-                            run.Background = (Brush)Brushes.ConvertFromString(colours.Background);
+                            run.Background = (Brush)ColourConverter.ConvertFromString(colours.Background);
                     }
                     paragraph.Inlines.Add(run);
                 }
