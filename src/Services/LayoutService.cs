@@ -96,18 +96,7 @@ public class LayoutService : ILayoutService
     {
         // Unknown view types fall back to viewName, so Custom callers pass their own keyword
         // there.
-        var keyword = viewType switch
-        {
-            KnownViewTypes.ScriptEditor => ViewKeywords.ScriptViewName,
-            KnownViewTypes.DataTable => ViewKeywords.DataTableViewName,
-            KnownViewTypes.Method => ViewKeywords.MethodViewName,
-            KnownViewTypes.VsDocument => ViewKeywords.VisionScriptViewName,
-
-            KnownViewTypes.LightingControllerDocument => ViewKeywords.VisionLightingController,
-            KnownViewTypes.LightingPatternDocument => ViewKeywords.VisionLightingPattern,
-            KnownViewTypes.LightingSceneDocument => ViewKeywords.VisionLightingScene,
-            _ => viewName
-        };
+        var keyword = GetViewKeyword(viewType) is { Length: > 0 } known ? known : viewName;
 
         _viewNavigator.OpenById(DefaultDockingRegionName, viewId, keyword, viewContext, title);
     }
@@ -130,17 +119,7 @@ public class LayoutService : ILayoutService
         string identity = "", string title = "")
     {
         // Mapped as in InjectViewById; unknown view types resolve to viewName.
-        var keyword = viewType switch
-        {
-            KnownViewTypes.ScriptEditor => ViewKeywords.ScriptViewName,
-            KnownViewTypes.DataTable => ViewKeywords.DataTableViewName,
-            KnownViewTypes.Method => ViewKeywords.MethodViewName,
-            KnownViewTypes.VsDocument => ViewKeywords.VisionScriptViewName,
-            KnownViewTypes.LightingControllerDocument => ViewKeywords.VisionLightingController,
-            KnownViewTypes.LightingPatternDocument => ViewKeywords.VisionLightingPattern,
-            KnownViewTypes.LightingSceneDocument => ViewKeywords.VisionLightingScene,
-            _ => viewName
-        };
+        var keyword = GetViewKeyword(viewType) is { Length: > 0 } known ? known : viewName;
         await _viewNavigator.OpenByIdAsync(DefaultDockingRegionName, viewId, keyword, identity, title);
     }
 
